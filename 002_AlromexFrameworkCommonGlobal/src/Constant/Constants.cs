@@ -1,7 +1,7 @@
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
-using Alromex.Framework.Common.Alromex.Util;
+using Alromex.Framework.Common.Global.Util;
 
 namespace Alromex.Framework.Common.Global.Constant
 {

@@ -46,5 +46,15 @@ namespace Alromex.Framework.Common.Global.Helper
             };
             return Newtonsoft.Json.JsonConvert.SerializeObject(src, indent ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None, setting);
         }
+
+        public static bool IsNullOrEmpty(this string src) => string.IsNullOrEmpty(src);
+
+        public static void ForEach<T>(this IEnumerable<T> src, Action<T> action)
+        {
+            foreach (var item in src)
+            {
+                action(item);
+            }
+        }
     }
 }

@@ -1,5 +1,9 @@
 namespace Alromex.Framework.Dao.Repository.Base
 {
+    public interface IDao
+    {
+    }
+
     public interface IDao<out TEntity, in TId> : IDao
     {
         /// <summary>

@@ -1,0 +1,1 @@
+global using Enums = Alromex.Framework.Common.Global.Enums;

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System;
+using Alromex.Framework.Dao.Model;
+using Alromex.Framework.Dao.Repository.Base;
+
+namespace Alromex.Framework.Dao.Repository
+{
+    public interface IFamilyDao : IDao
+    {
+        IEnumerable<Family> GetAll();
+        Family Get(string id);
+    }
+}

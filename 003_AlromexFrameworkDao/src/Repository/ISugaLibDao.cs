@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System;
+using Alromex.Framework.Dao.Model;
+using Alromex.Framework.Dao.Repository.Base;
+
+namespace Alromex.Framework.Dao.Repository
+{
+    public interface ISugaLibDao : IDao
+    {
+        IEnumerable<SugaLib> GetAll();
+    }
+}
