@@ -28,7 +28,7 @@ SELECT * FROM dba.ConsentWaitingList WHERE WaitId = @ID
             var consentWaitingLists = QueryFactory.Get<ConsentWaitingList>($@"
 SELECT * 
 FROM dba.ConsentWaitingList
-WHERE STATE IN('{(int)ConsentWaitingState.대기}', '{(int)ConsentWaitingState.진행중}') AND WaitId IN({string.Join(",", ids)})
+WHERE STATE IN('{(int)ConsentWaitingState.Waiting}', '{(int)ConsentWaitingState.TemporarySaved}') AND WaitId IN({string.Join(",", ids)})
 ORDER BY WaitId DESC
 ");
 
@@ -40,7 +40,7 @@ ORDER BY WaitId DESC
             var consentWaitingLists = QueryFactory.Get<ConsentWaitingList>($@"
 SELECT * 
 FROM dba.ConsentWaitingList
-WHERE STATE IN('{(int)ConsentWaitingState.대기}', '{(int)ConsentWaitingState.진행중}')
+WHERE STATE IN('{(int)ConsentWaitingState.Waiting}', '{(int)ConsentWaitingState.TemporarySaved}')
 ORDER BY WaitId DESC
 ");
             return consentWaitingLists;

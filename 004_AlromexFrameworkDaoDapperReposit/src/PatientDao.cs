@@ -74,7 +74,7 @@ WHERE CNO = @CNO
         {
             var parameters = new Dictionary<string, object>
                              {
-                                 { "@PREGI", AlromexCommonMethods.UbEncrypt(registrationNumber) }
+                                 { "@PREGI", Alromex.Crypto.AlromexCrypto.UbRrnEncrypt(registrationNumber) }
                              };
 
             var patients = QueryFactory.Get<Patient>(@"

@@ -34,7 +34,7 @@ AND DELETED = 0
 
         public async Task<IEnumerable<PenChartDocument>> GetPatientPenChartDocumentAsync(string patientNumber, DocumentType documentType)
         {
-            string query = documentType == DocumentType.All ? $@"
+            string query = documentType == DocumentType.전체 ? $@"
 SELECT *
 FROM PenChartDocument
 WHERE PatientNumber = @PatientNumber
@@ -52,7 +52,7 @@ AND DELETED = 0
             {
                 { "@PatientNumber", patientNumber }   
             };
-            if (documentType !=DocumentType.All)
+            if (documentType !=DocumentType.전체)
                  parameters.Add("@Type", TypeValue.DocumentTypeName[documentType]);
 
             return await QueryFactory.GetAsync<PenChartDocument>(query,parameters);

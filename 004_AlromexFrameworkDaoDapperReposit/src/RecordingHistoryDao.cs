@@ -189,7 +189,7 @@ WHERE CNO = @PatientNumber
             switch(group){
                 case Constants.과거기록구분.증상:
                     return GetPhenomSelectQuery(group, patientClass, year);
-                case Constants.과거기록구분.진단:
+                case Constants.과거기록구분.병명:
                     return GetDiseaseSelectQuery(group, patientClass, year);
                 case Constants.과거기록구분.처방:
                     return GetTreatmentSelectQuery(group, patientClass, year);                
@@ -325,7 +325,7 @@ SELECT
 {GetCommonFromQuery(patientClass, year)} 
 WHERE JS.PHENOM <> ''
 ";
-                case Constants.과거기록구분.진단:
+                case Constants.과거기록구분.병명:
                     // An outpatient is joined on ADMNO, and any other class on WNO. This mirrors
                     // the TSUNAB join.
                     return $@"

@@ -50,12 +50,12 @@ public class UBEDocumentDao : IUBEDocumentDao
       int id,
       ConsentWaitingState state)
     {
-      // Only Waiting and Done are accepted; any other state returns false without touching the
+      // Only Waiting and Completed are accepted; any other state returns false without touching the
       // database.
       if (!ObjectHelper.In((object) state, new object[2]
       {
         ConsentWaitingState.Waiting,
-        ConsentWaitingState.Done
+        ConsentWaitingState.Completed
       }))
         return false;
       // CreateDatetime is set to the local clock each time, so a state change also moves the
@@ -63,7 +63,7 @@ public class UBEDocumentDao : IUBEDocumentDao
       string sql = "\r\nUPDATE UBE_IssuedDocuments\r\nSET\r\n    DataFormat = @DATAFORMAT,\r\n    CreateDatetime = " + DateTime.Now.QuotedString(true) + "\r\nWHERE\r\n    IssuedDocumentsID = @ID\r\n";
       Dictionary<string, object> param = new Dictionary<string, object>()
       {
-        ["@DATAFORMAT"] = state == ConsentWaitingState.Done ? (object) "pdf" : (object) "temp",
+        ["@DATAFORMAT"] = state == ConsentWaitingState.Completed ? (object) "pdf" : (object) "temp",
         ["@ID"] = (object) id
       };
       return QueryFactory.Execute(sql, param);

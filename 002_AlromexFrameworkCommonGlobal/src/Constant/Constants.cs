@@ -7,6 +7,8 @@ namespace Alromex.Framework.Common.Global.Constant
 {
     public static class Constants
     {
+        public const int ZeroInt = 0;
+
         public static class Encodings
         {
             /// <summary>
@@ -283,6 +285,10 @@ namespace Alromex.Framework.Common.Global.Constant
             public static readonly string PgHostName = "PGHostName";
 
             public static readonly string PgPort = "PGPort";
+
+            public static readonly string PgUserId = "PGUserId";
+
+            public static readonly string PgPassword = "PGPassword";
 
             public static readonly string PdfLibraryLicenseKey = "<PDF_LIBRARY_LICENSE_KEY>";
         }

@@ -571,7 +571,7 @@ namespace Alromex.Framework.Common.Global.DisReg
                     data.CorporalSerialNumber = item.Substring(Constants.DisReg.HSick.CorporalSerialNumber.StartIndex, Constants.DisReg.HSick.CorporalSerialNumber.Length).Trim();
 
                     var divisionString = item.Substring(Constants.DisReg.HSick.Division.StartIndex, Constants.DisReg.HSick.Division.Length).Trim();
-                    // A blank division field becomes 없음 rather than a Convert failure. Any other
+                    // A blank division field becomes 해당없음 rather than a Convert failure. Any other
                     // text must be an integer, or Convert.ToInt32 throws FormatException.
                     data.Division = divisionString.IsNullOrEmpty() ? 중증등록구분.해당없음 : (중증등록구분)Convert.ToInt32(divisionString);
                 }

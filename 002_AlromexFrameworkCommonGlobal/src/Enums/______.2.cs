@@ -19,6 +19,12 @@ namespace Alromex.Framework.Common.Global.Enums
         [Description("처방")]
         처방 = 4,
         [Description("시술")]
-        시술 = 5
+        시술 = 5,
+        [Description("의료재료")]
+        의료재료 = 6,
+        [Description("수술")]
+        수술 = 7,
+        [Description("없음")]
+        없음 = -1
     }
 }

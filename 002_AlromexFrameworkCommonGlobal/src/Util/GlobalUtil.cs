@@ -183,7 +183,7 @@ namespace Alromex.Framework.Common.Global.Util {
             return string.Join(separator, values.Where(value => !string.IsNullOrWhiteSpace(value)));
         }
 
-        public static string QuotedString(object value) {
+        public static string QuotedString(this object value) {
             // Doubling single quotes keeps the value inside one SQL string literal, e.g. O'Neil
             // becomes 'O''Neil'.
             var quoted = Convert.ToString(value).Replace("'", "''");
@@ -198,14 +198,14 @@ namespace Alromex.Framework.Common.Global.Util {
         }
 
 
-        public static string QuotedString(DateTime datetime, bool isTimeIncluded = false) {
+        public static string QuotedString(this DateTime datetime, bool isTimeIncluded = false) {
             var dateString = isTimeIncluded ? datetime.ToString("yyyy-MM-dd HH:mm:ss.fff") : datetime.ToString("yyyy-MM-dd");
 
             // DateTime.MinValue stands in for "no date" and becomes the SQL null literal.
             return datetime <= DateTime.MinValue    ? Constants.Literals.NullString : $"'{dateString}'";
         }
 
-        public static string QuotedString(TimeSpan timeSpan) {
+        public static string QuotedString(this TimeSpan timeSpan) {
             // The format covers only hours, minutes and seconds, so whole days and fractions of a
             // second are left out.
             var dateString = timeSpan.ToString(@"hh\:mm\:ss");
@@ -213,7 +213,7 @@ namespace Alromex.Framework.Common.Global.Util {
             return timeSpan <= TimeSpan.MinValue ? Constants.Literals.NullString : $"'{dateString}'";
         }
 
-        public static string QuotedString(DateTime? datetime, bool isTimeIncluded = false) {
+        public static string QuotedString(this DateTime? datetime, bool isTimeIncluded = false) {
             return datetime == null ? Constants.Literals.NullString : GlobalUtil.QuotedString(datetime.Value, isTimeIncluded);
         }
 
@@ -351,7 +351,7 @@ namespace Alromex.Framework.Common.Global.Util {
         /// 외래환자면 외래 접미사, 입원환자면 입원 접미사를 반환한다 
         /// </summary>
         /// <param name="patientClass">입원 또는 외래</param>
-        public static string GetAlromexPatientClassString(Enums.환자구분 patientClass) {
+        public static string GetAlromexPatientClassString(this Enums.환자구분 patientClass) {
             return patientClass == Enums.환자구분.외래
                        ? Constants.Affixes.Postfix.Outpatient
                        : Constants.Affixes.Postfix.Inpatient;

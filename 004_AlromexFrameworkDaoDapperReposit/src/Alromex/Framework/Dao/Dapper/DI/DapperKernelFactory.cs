@@ -135,6 +135,8 @@ namespace Alromex.Framework.Dao.Dapper.DI
 			container.Register<IVitalNameDao, VitalNameDao>();
 			container.Register<IVtgDao, VtgDao>();
 			container.Register<IVtGroupDao, VtGroupDao>();
+			container.Register<IObVital, ObVitalDao>();
+			container.Register<IObVitalName, ObVitalNameDao>();
 			// The ordering of these lines has no effect on resolution, since each interface maps
 			// to exactly one implementation. Dependencies between Dao classes are resolved lazily
 			// when an instance is requested, not while registering.

@@ -1,0 +1,3 @@
+namespace Alromex.Framework.Dao.Dapper.ViewModel
+{
+}
