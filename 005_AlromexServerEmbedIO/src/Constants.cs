@@ -157,4 +157,15 @@ public static class Constants
         public const string ItemType = "itemType";
         public const string EncryptedAesKey = "encryptedAesKey";
     }
+
+    /// <summary>
+    /// Claim types of the tokens, named as the request bodies name them.
+    /// </summary>
+    public static class Claims
+    {
+        public const string HospitalCode = CustomNames.HospitalId;
+        public const string uId = CustomNames.UserId;
+        public const string DeviceId = CustomNames.DeviceId;
+        public const string EncryptedAesKey = CustomNames.EncryptedAesKey;
+    }
 }

@@ -190,7 +190,8 @@ namespace Alromex.Framework.Common.Global.CommonType
         {
             {DocumentType.전체 , "" },
             {DocumentType.차트 , "CHART_FORM" },
-            {DocumentType.동의서 , "CONSENT_FORM" }
+            {DocumentType.동의서 , "CONSENT_FORM" },
+            {DocumentType.메모 , "MEMO_FORM" }
         };
 
         /// <summary>
@@ -202,7 +203,8 @@ namespace Alromex.Framework.Common.Global.CommonType
         {
             {"" , DocumentType.전체 },
             {"CHART_FORM" , DocumentType.차트 },
-            {"CONSENT_FORM" , DocumentType.동의서 }
+            {"CONSENT_FORM" , DocumentType.동의서 },
+            {"MEMO_FORM" , DocumentType.메모 }
         };
 
         //LoginResultTypes 선언
@@ -212,7 +214,9 @@ namespace Alromex.Framework.Common.Global.CommonType
             {LoginResultTypes.Success ,"로그인 성공" },
             {LoginResultTypes.Failure ,"아이디 혹은 비밀번호를 확인해주세요." },
             {LoginResultTypes.SuspendedId , "사용이 중지된 아이디입니다." },
-            {LoginResultTypes.LockedUser ,"계정이 잠긴 아이디입니다."}
+            {LoginResultTypes.LockedUser ,"계정이 잠긴 아이디입니다."},
+            {LoginResultTypes.WrongUserId ,"아이디를 확인해주세요." },
+            {LoginResultTypes.WrongPassword ,"비밀번호를 확인해주세요." }
         };
 
         //UsageInformationTypes 선언

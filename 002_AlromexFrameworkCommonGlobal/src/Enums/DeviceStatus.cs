@@ -25,6 +25,11 @@ namespace Alromex.Framework.Common.Global.Enums
         /// <summary>
         /// 처리 완료됨
         /// </summary>
-        RequestCompleted
+        RequestCompleted,
+
+        /// <summary>
+        /// 승인 거절
+        /// </summary>
+        Rejected
     }
 }

@@ -10,6 +10,7 @@ namespace Alromex.Framework.Common.Global.Enums
         /// </summary>
         차트 = 0,
         동의서 = 1,
-        전체 = 2
+        전체 = 2,
+        메모 = 3
     }
 }

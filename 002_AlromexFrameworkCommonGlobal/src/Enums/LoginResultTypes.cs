@@ -26,6 +26,10 @@ namespace Alromex.Framework.Common.Global.Enums
         /// 비밀번호를 5회 틀려 잠김
         /// </summary>
         [Description("비밀번호를 5회 이상 틀려 계정이 잠겼습니다.")]
-        LockedUser = 3
+        LockedUser = 3,
+        [Description("아이디를 확인해주세요.")]
+        WrongUserId = 4,
+        [Description("비밀번호를 확인해주세요.")]
+        WrongPassword = 5
     }
 }

@@ -10,17 +10,15 @@ using Alromex.Framework.Business.Common.DI;
 using Alromex.Framework.Business.Common.Model;
 using Alromex.Framework.Business.Common.Model.APIs;
 using Alromex.Framework.Business.Common.Model.Checkup;
-using Alromex.Framework.Business.Common.Model.FakeModel;
 using Alromex.Framework.Business.Common.Util;
 using Alromex.Framework.Business.Common.Workflow.Base;
 using Alromex.Framework.Common.Global.Constant;
 using Alromex.Framework.Common.Global.Enums;
-using Alromex.Framework.Common.Global.Extensions;
 using Alromex.Framework.Common.Global.Helper;
 using Alromex.Framework.Common.Global.Util;
 using Alromex.Server.EmbedIO.Properties;
 using Alromex.Server.EmbedIO.Util;
-using Constants = Alromex.Framework.Common.Global.Constant.Constants;
+using GlobalConstants = Alromex.Framework.Common.Global.Constant.Constants;
 using LogService = Alromex.Framework.Common.LogService;
 using Path = System.IO.Path;
 using CryptUtil = Alromex.Framework.Common.Global.Util.CryptUtil;
@@ -150,7 +148,7 @@ namespace Alromex.Server.EmbedIO.Controller
       }
       else
       {
-        LiveUpdateUtil.WriteUsageInformation(UsageInformationTypes.CheckUpWebAPI_Login);
+        LiveUpdateUtil.WriteUsageInformation(UsageInformationTypes.CheckupLastLogin);
         await _checkupWorkflow.UpdateDeviceInfo(model.device_id,
           new DeviceInfo()
           {
@@ -360,7 +358,7 @@ namespace Alromex.Server.EmbedIO.Controller
           entity.CheckupID <= 0 ||
           entity.CheckupYear < 2023 ||
           entity.CheckupDate == default ||
-          entity.QuestionnaireType == QuestionnaireType.Empty ||
+          entity.QuestionnaireType == QuestionnaireType.None ||
           !Enum.IsDefined(typeof(QuestionnaireType), entity.QuestionnaireType) ||
           string.IsNullOrEmpty(entity.Questionnaire))
       {
@@ -390,7 +388,7 @@ namespace Alromex.Server.EmbedIO.Controller
             entity.CheckupID <= 0 ||
             entity.CheckupYear < 2023 || entity.CheckupYear > 2100 ||
             entity.CheckupDate == default ||
-            entity.QuestionnaireType == QuestionnaireType.Empty ||
+            entity.QuestionnaireType == QuestionnaireType.None ||
             !Enum.IsDefined(typeof(QuestionnaireType), entity.QuestionnaireType) ||
             string.IsNullOrEmpty(entity.Questionnaire))
         {
@@ -620,7 +618,7 @@ namespace Alromex.Server.EmbedIO.Controller
         var filePath = CryptUtil.DecryptString(path);
         if (Settings.Default.TestMode)
           LogService.Instance.Info($"[DownloadFile - 1] Path:{path}\r\nDecryptPath: {filePath}");
-        var localPath = Path.Combine(Constants.Uris.FilesTmpPath, filePath);
+        var localPath = Path.Combine(GlobalConstants.Uris.FilesTmpPath, filePath);
         var getFileResult = UBRSUtil.GetFile(Constants.UBRS.ServiceCodeCheckup, filePath, localPath);
         if (Settings.Default.TestMode)
           LogService.Instance.Info($"[DownloadFile - 2] localPath: {localPath}");

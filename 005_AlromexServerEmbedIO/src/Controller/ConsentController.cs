@@ -196,7 +196,7 @@ namespace Alromex.Server.EmbedIO.Controller
                             Response.StatusCode = 406;
                             err.errorCode = 406;
                             break;
-                        case LoginResultTypes.TryCountOver:
+                        case LoginResultTypes.LockedUser:
                             Response.StatusCode = 423;
                             err.errorCode = 423;
                             break;
@@ -216,7 +216,7 @@ namespace Alromex.Server.EmbedIO.Controller
                     return new ConsentAPI.Response.Error();
                 }
 
-                LiveUpdateUtil.WriteUsageInformation(UsageInformationTypes.Login, "");
+                LiveUpdateUtil.WriteUsageInformation(UsageInformationTypes.ConsentLastLogin, "");
                 await _penChartDeviceService.UpdateDeviceInfo(signInRequest.deviceId, new DeviceInfo
                 {
                     ItemType = ItemType.Consent,

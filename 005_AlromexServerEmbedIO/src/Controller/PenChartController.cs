@@ -45,7 +45,7 @@ namespace Alromex.Server.EmbedIO.Controller
                 encryptedAesKey = TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey)
             };
 
-            var ret = TokenUtil.GetToken(ItemType.PenChartMobile, signin);
+            var ret = TokenUtil.GetToken(ItemType.MPenChart, signin);
             if (ret.GetType() != typeof(APIs.Error))
             {
                 return ((Token) ret).token;
@@ -213,17 +213,17 @@ namespace Alromex.Server.EmbedIO.Controller
 
             var user = await HttpContext.GetRequestDataAsync<SignIn>();
 
-            var ret = TokenUtil.GetToken(ItemType.PenChartMobile, user, true);
+            var ret = TokenUtil.GetToken(ItemType.MPenChart, user, true);
             if (ret.GetType() == typeof(APIs.Error))
             {
                 Response.StatusCode = ((APIs.Error) ret).error.errorCode;
             }
             else
             {
-                LiveUpdateUtil.WriteUsageInformation(UsageInformationTypes.LoginCount, "");
+                LiveUpdateUtil.WriteUsageInformation(UsageInformationTypes.PenChartLastLogin, "");
                 Meta.ReloadOptions();
                 await _penChartWorkflow.UpdateDeviceInfo(user.device_id,
-                    new DeviceInfo() {ItemType = ItemType.PenChartMobile, ItemVersion = user.item_version});
+                    new DeviceInfo() {ItemType = ItemType.MPenChart, ItemVersion = user.item_version});
             }
 
             return ret;
@@ -263,7 +263,7 @@ namespace Alromex.Server.EmbedIO.Controller
                 encryptedAesKey = ""
             };
 
-            var ret = TokenUtil.GetToken(ItemType.PenChartMobile, signIn, true);
+            var ret = TokenUtil.GetToken(ItemType.MPenChart, signIn, true);
             if (ret.GetType() == typeof(APIs.Error))
             {
                 Response.StatusCode = ((APIs.Error) ret).error.errorCode;
@@ -1011,7 +1011,7 @@ namespace Alromex.Server.EmbedIO.Controller
         [Route(HttpVerbs.Get, "/document/patient/{patientId}")]
         public async Task<object> GetDocumentList(string patientId)
         {
-            return await GetDocumentList(patientId, DocumentType.PenChartMemo);
+            return await GetDocumentList(patientId, DocumentType.메모);
         }
         #endregion
 
@@ -1021,7 +1021,7 @@ namespace Alromex.Server.EmbedIO.Controller
         [Route(HttpVerbs.Get, "/patient/{patientId}/penchart")]
         public async Task<object> GetChartList(string patientId, [QueryField] int offset, [QueryField] int limit)
         {
-            return await GetDocumentList(patientId, DocumentType.PenChart, offset, limit);
+            return await GetDocumentList(patientId, DocumentType.차트, offset, limit);
         }
 
         [Route(HttpVerbs.Get, "/patient/{patientId}/penchart/{penchartId}")]
@@ -1094,7 +1094,7 @@ namespace Alromex.Server.EmbedIO.Controller
         [Route(HttpVerbs.Get, "/patient/{patientId}/consent-form")]
         public async Task<object> GetConsentList(string patientId)
         {
-            return await GetDocumentList(patientId, DocumentType.ConsentForm);
+            return await GetDocumentList(patientId, DocumentType.동의서);
         }
 
         [Route(HttpVerbs.Get, "/patient/{patientId}/consent-form/{consentId}")]

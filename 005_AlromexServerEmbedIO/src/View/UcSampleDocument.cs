@@ -40,7 +40,7 @@ namespace Alromex.Server.EmbedIO.View
                 try
                 {
                     string userId = string.IsNullOrWhiteSpace(value.ModifiedUserId) ? value.UserId : value.ModifiedUserId;
-                    bool isConsent = value.Type == DocumentType.Consent;
+                    bool isConsent = value.Type == DocumentType.동의서;
                     // A null value throws on the line above and is caught below, so the previously
                     // bound document stays in place.
                     _penChartSampleDoc = value;
@@ -124,7 +124,7 @@ namespace Alromex.Server.EmbedIO.View
                 if (PenChartSampleDoc == null) return;
                 DialogResult dlgResult = MessageBox.Show(string.Format(Constants.Message.ConfirmDeleteDevice
                                                                                 , PenChartSampleDoc.Name
-                                                                                , PenChartSampleDoc.Type == DocumentType.Consent ? "동의서" : "차트")
+                                                                                , PenChartSampleDoc.Type == DocumentType.동의서 ? "동의서" : "차트")
                                                                              , Constants.Caption.ConfirmDeleteSampleDoc
                                                                              , MessageBoxButtons.YesNo);
                 if (dlgResult == DialogResult.No) return;

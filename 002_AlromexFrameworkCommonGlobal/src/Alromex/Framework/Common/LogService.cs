@@ -26,6 +26,7 @@ namespace Alromex.Framework.Common
             config.AddRule(LogLevel.Trace, LogLevel.Fatal, file);
             LogManager.Configuration = config;
             logger = LogManager.GetLogger("Alromex");
+            System.Diagnostics.Trace.Listeners.Add(new TraceForwarder(this));
         }
 
         public static LogService Instance => instance ?? CreateInstance();
@@ -46,5 +47,23 @@ namespace Alromex.Framework.Common
         public void Error(Exception exception) => logger.Error(exception, exception.Message);
 
         public void Error(string message, Exception exception) => logger.Error(exception, message);
+
+        /// <summary>
+        /// Lines that libraries write to System.Diagnostics.Trace (the web host's logger) go to
+        /// the program's log too.
+        /// </summary>
+        private sealed class TraceForwarder : System.Diagnostics.TraceListener
+        {
+            private readonly LogService log;
+
+            public TraceForwarder(LogService log)
+            {
+                this.log = log;
+            }
+
+            public override void Write(string message) => log.Info(message);
+
+            public override void WriteLine(string message) => log.Info(message);
+        }
     }
 }

@@ -1,0 +1,12 @@
+namespace Alromex.Framework.Business.Common.Model.APIs
+{
+    /// <summary>
+    /// Body of a consult of a patient on a day.
+    /// </summary>
+    public class CpConsult
+    {
+        public string patient_idx { get; set; }
+        public System.DateTime consult_date { get; set; }
+        public string consult { get; set; }
+    }
+}

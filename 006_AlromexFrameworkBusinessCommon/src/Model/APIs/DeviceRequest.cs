@@ -1,0 +1,11 @@
+namespace Alromex.Framework.Business.Common.Model.APIs
+{
+    /// <summary>
+    /// Body of a pen-chart device certification request.
+    /// </summary>
+    public class DeviceRequest
+    {
+        public string device_manufacturer { get; set; }
+        public string device_name { get; set; }
+    }
+}
