@@ -22,6 +22,9 @@ namespace Alromex.Framework.Business.Common.DI
             container.Register<IPenChartSampleDocService, PenChartSampleDocService>();
             container.Register<IUserService, UserService>();
             container.Register<ILoginWorkflow, LoginWorkflow>();
+            container.Register<IPenChartWorkflow, PenChartWorkflow>();
+            container.Register<ICheckupWorkflow, CheckupWorkflow>();
+            container.Register<IConsentWorkflow, ConsentWorkflow>();
 
             DependencyResolver.Use(container);
         }

@@ -16,7 +16,7 @@ namespace Alromex.Framework.Common
     /// </summary>
     public static class AppSettingsProvider
     {
-        public static readonly string FileName = "UserSettings.xml";
+        private const string FileName = "UserSettings.xml";
 
         private static readonly object SyncRoot = new object();
         private static XmlFileSettingsProvider provider;
