@@ -40,6 +40,9 @@ namespace Alromex.Tests
             Copy(Path.Combine(repository.FullName, "005_AlromexServerEmbedIO", "bin", "Debug"), Folder);
             Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Key"), Path.Combine(Folder, "Resources", "Key"));
 
+            var config = Path.Combine(Folder, "Alromex.Server.EmbedIO.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<appSettings>", $"<appSettings><add key=\"UbsqlPassword\" value=\"{UbsqlPassword}\" />"));
+
             Port = FreePort();
             File.WriteAllText(Path.Combine(Folder, "UserSettings.xml"),
                 $"<settings><group name=\"{typeof(Settings).FullName}\"><setting name=\"hostAddress\">127.0.0.1</setting>"
@@ -79,6 +82,11 @@ namespace Alromex.Tests
         public string Folder { get; }
 
         public string FileStore(string serviceCode, string path) => Path.Combine(Folder, "UBRS", serviceCode, path);
+
+        /// <summary>
+        /// The administrator credential the program is configured with here.
+        /// </summary>
+        public const string UbsqlPassword = "ubsql-test";
 
         public int Port { get; }
 

@@ -106,6 +106,14 @@ namespace Alromex.Framework.Business.Common.Workflow
             this.penChartStickerDao = penChartStickerDao;
         }
 
+        /// <summary>
+        /// The failure result of every method: errorCode becomes the HTTP status.
+        /// </summary>
+        private static Error Failure(int errorCode, string message)
+        {
+            return new Error { error = new ErrorInfo { errorCode = errorCode, message = message } };
+        }
+
         public Task<object> GetDeviceApproval(string deviceId)
         {
             throw new NotImplementedException();
