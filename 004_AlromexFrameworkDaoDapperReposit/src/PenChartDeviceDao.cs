@@ -142,7 +142,7 @@ VALUES (
 {GlobalUtil.QuotedString(penChartDevice.DeviceName)},
 {GlobalUtil.QuotedString(penChartDevice.DeviceInfo)},
 {GlobalUtil.QuotedString(penChartDevice.IsApproved ? 1 : 0)},
-{(penChartDevice.IsApproved ? GlobalUtil.QuotedString(DateTime.Now) : $"NULL")}
+{(penChartDevice.IsApproved ? GlobalUtil.QuotedString(DateTime.Now, true) : $"NULL")}
 );";
         }
 
@@ -155,9 +155,9 @@ SET
     DeviceManufacturer = {GlobalUtil.QuotedString(penChartDevice.DeviceManufacturer)},
     DeviceName = {GlobalUtil.QuotedString(penChartDevice.DeviceName)},
     IsApproved = {GlobalUtil.QuotedString(penChartDevice.IsApproved ? 1 : 0)},
-    ApprovedDateTime = {GlobalUtil.QuotedString(penChartDevice.ApprovedDateTime)},
-    CreatedDateTime = {GlobalUtil.QuotedString(penChartDevice.CreatedDateTime)},
-    ModifiedDateTime = {GlobalUtil.QuotedString(penChartDevice.ModifiedDateTime)},
+    ApprovedDateTime = {GlobalUtil.QuotedString(penChartDevice.ApprovedDateTime, true)},
+    CreatedDateTime = {GlobalUtil.QuotedString(penChartDevice.CreatedDateTime, true)},
+    ModifiedDateTime = {GlobalUtil.QuotedString(penChartDevice.ModifiedDateTime, true)},
     ModifiedUserID = {GlobalUtil.QuotedString(penChartDevice.ModifiedUserId)}
 WHERE
     ID = {GlobalUtil.QuotedString(penChartDevice.Id)};

@@ -144,7 +144,7 @@ VALUES (
 UPDATE PenChartSampleDoc
 SET
     Name = {GlobalUtil.QuotedString(penChartSampleDoc.Name)},
-    Version = {GlobalUtil.QuotedString(penChartSampleDoc.Version++)},
+    Version = {GlobalUtil.QuotedString(++penChartSampleDoc.Version)},
     FilePath = {GlobalUtil.QuotedString(penChartSampleDoc.FilePath)},
     PageCount = {GlobalUtil.QuotedString(penChartSampleDoc.PageCount)},
     UpdatedAt = {GlobalUtil.QuotedString(penChartSampleDoc.UpdatedAt)},

@@ -45,8 +45,7 @@ namespace Alromex.Tests
 
             var approved = await dao.GetPenChartDeviceAsync(id);
             Assert.True(approved.IsApproved);
-            // The date only: UpdateAsync drops the time of day (reported; PenChartDeviceDao.cs:158).
-            Assert.Equal(approvedAt.Date, approved.ApprovedDateTime);
+            Assert.Equal(approvedAt, approved.ApprovedDateTime);
             Assert.Equal("admin", approved.ModifiedUserId);
             Assert.Equal("nurse1", approved.UserId);
             Assert.Equal("{\"Os\":\"Android 14\"}", approved.DeviceInfo);
