@@ -7,8 +7,8 @@
 #   scripts/db-start.sh --stop     stop the cluster
 #
 # Idempotent: running it again on a running cluster with an existing database only prints the
-# connection string. The cluster lives under /var/tmp/alromex-pg (data, unix socket, log), listens on
-# 127.0.0.1:55432 only, trusts loopback connections and runs as the `postgres` OS user.
+# connection string; a database loaded from another version of schema.sql is made again.
+# The cluster lives under /var/tmp/alromex-pg (data, unix socket, log), listens on 127.0.0.1:55432 only, trusts loopback connections and runs as the `postgres` OS user.
 # Environment overrides: ALROMEX_PG_ROOT, ALROMEX_PG_PORT, ALROMEX_PG_DB, ALROMEX_PG_BIN.
 set -euo pipefail
 
@@ -125,7 +125,11 @@ done
 psql_ -d postgres -tAc 'SELECT 1' >/dev/null || die "server does not answer on $PG_SOCK port $PG_PORT"
 
 # 3. Database.
+# A database loaded from another version of the schema file is made again.
+SCHEMA_MARK="schema $(md5sum <"$SCHEMA" | cut -d' ' -f1)"
 exists="$(psql_ -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = '$PG_DB'")"
+loaded="$(psql_ -d postgres -tAc "SELECT shobj_description(oid, 'pg_database') FROM pg_database WHERE datname = '$PG_DB'")"
+[ "$exists" = 1 ] && [ "$loaded" != "$SCHEMA_MARK" ] && RESET=1
 if [ "$RESET" = 1 ] && [ "$exists" = 1 ]; then
     psql_ -d postgres -c "DROP DATABASE \"$PG_DB\" WITH (FORCE)" >/dev/null
     exists=""
@@ -140,6 +144,7 @@ if [ "$exists" != 1 ]; then
         psql_ -d postgres -c "DROP DATABASE IF EXISTS \"$PG_DB\" WITH (FORCE)" >/dev/null 2>&1 || true
         die "loading $SCHEMA failed"
     fi
+    psql_ -d postgres -c "COMMENT ON DATABASE \"$PG_DB\" IS '$SCHEMA_MARK'" >/dev/null
 fi
 
 # Per-year tables for the current year (a database created last year lacks them).

@@ -226,50 +226,7 @@ CREATE TABLE IF NOT EXISTS billi (
     snaddtaxpri integer
 );
 
-CREATE TABLE IF NOT EXISTS billo (
-    bno integer,
-    hospitalno text,
-    cno text,
-    attachedyear integer,
-    wno integer,
-    totjinryobi integer,
-    chunggu integer,
-    bongy integer,
-    bonngy integer,
-    cutprice integer,
-    bonin100under integer,
-    orderpri1 integer,
-    orderpri2 integer,
-    billpri1 integer,
-    billpri2 integer,
-    dcprice integer,
-    preprocpri integer,
-    recvamount integer,
-    supportmoney integer,
-    supportrson integer,
-    totdiffcost integer,
-    totsujinja integer,
-    tudays integer,
-    printmemo text,
-    procstatus integer,
-    isdel integer,
-    active integer,
-    ledgerview integer,
-    issuetype integer,
-    issueuserid text,
-    issuedate date,
-    issuetime time,
-    paydate date,
-    procuserid text,
-    procdate date,
-    proctime time,
-    taxjinryobi integer,
-    preproctaxpri integer,
-    taxdcprice integer,
-    recvtaxamount integer,
-    cuttaxprice integer,
-    snaddtaxpri integer
-);
+CREATE TABLE IF NOT EXISTS billo (LIKE billi INCLUDING ALL);
 
 CREATE TABLE IF NOT EXISTS chartreview (
     visitnumber integer DEFAULT 0,
