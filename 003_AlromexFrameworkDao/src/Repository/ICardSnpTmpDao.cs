@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
 using System;
 using Alromex.Framework.Common.Global.Enums;
 using Alromex.Framework.Dao.Model;

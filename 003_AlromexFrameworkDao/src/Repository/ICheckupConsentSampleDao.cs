@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System;
 using Alromex.Framework.Dao.Model.Checkup;
 using Alromex.Framework.Dao.Model;
 using Alromex.Framework.Dao.Repository.Base;
@@ -12,5 +11,6 @@ namespace Alromex.Framework.Dao.Repository
         CheckupConsentSample GetCheckupConsentSample(int id);
         IEnumerable<CheckupConsentSample> GetAll();
         Task<IEnumerable<CheckupConsentSample>> GetAllAsync();
+        Task<int> UpdateActivatedCheckup(int id, string activatedCheckup);
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System;
 using Alromex.Framework.Dao.Model.Checkup;
 using Alromex.Framework.Dao.Model;
 using Alromex.Framework.Dao.Repository.Base;

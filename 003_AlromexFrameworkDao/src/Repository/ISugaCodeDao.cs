@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Threading.Tasks;
-using System;
 using Alromex.Framework.Dao.Model;
 using Alromex.Framework.Dao.Repository.Base;
 
