@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -48,6 +49,23 @@ SELECT * FROM
     CheckupConsentSample
 "
                 );
+        }
+
+        /// <summary>
+        /// Writes which checkups the template is activated for, and when; rows affected.
+        /// </summary>
+        public Task<int> UpdateActivatedCheckup(int id, string activatedCheckup)
+        {
+            return
+                QueryFactory.ExecuteAsync(
+                @"
+UPDATE CheckupConsentSample
+SET
+    ActivatedCheckup = @ActivatedCheckup,
+    ModifiedDateTime = @ModifiedDateTime
+WHERE
+    ID = @ID
+", null, new { ID = id, ActivatedCheckup = activatedCheckup, ModifiedDateTime = DateTime.Now });
         }
     }
 }

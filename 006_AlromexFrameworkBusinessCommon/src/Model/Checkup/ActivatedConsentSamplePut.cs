@@ -3,7 +3,7 @@ using Alromex.Framework.Common.Global.CommonType;
 namespace Alromex.Framework.Business.Common.Model.Checkup
 {
     /// <summary>
-    /// Which checkups a consent sample is activated for.
+    /// Which checkups a consent sample (by its ID) is activated for.
     /// </summary>
     public class ActivatedConsentSamplePut
     {

@@ -1,5 +1,9 @@
 namespace Alromex.Framework.Business.Common.Model.Checkup
 {
+    /// <summary>
+    /// A checkup's status and notice reception type; its address is written only when both
+    /// PostNumber and Address are given.
+    /// </summary>
     public class CheckupPatientPut
     {
         public int CheckupId { get; set; }
