@@ -977,8 +977,9 @@ CREATE TABLE IF NOT EXISTS penchartimage (
     PRIMARY KEY (id)
 );
 
+CREATE SEQUENCE IF NOT EXISTS penchartsampledoc_id_seq;
 CREATE TABLE IF NOT EXISTS penchartsampledoc (
-    id text DEFAULT gen_random_uuid()::text,
+    id text DEFAULT nextval('penchartsampledoc_id_seq')::text,
     name text,
     version integer DEFAULT 1,
     filepath text,

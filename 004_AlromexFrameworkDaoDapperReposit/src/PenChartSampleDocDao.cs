@@ -147,7 +147,7 @@ SET
     Version = {GlobalUtil.QuotedString(++penChartSampleDoc.Version)},
     FilePath = {GlobalUtil.QuotedString(penChartSampleDoc.FilePath)},
     PageCount = {GlobalUtil.QuotedString(penChartSampleDoc.PageCount)},
-    UpdatedAt = {GlobalUtil.QuotedString(penChartSampleDoc.UpdatedAt)},
+    UpdatedAt = {GlobalUtil.QuotedString(penChartSampleDoc.UpdatedAt, true)},
     ModifiedUserID = {GlobalUtil.QuotedString(penChartSampleDoc.ModifiedUserId)},
     Type = {GlobalUtil.QuotedString(penChartSampleDoc.Type)},
     FileInfo = {GlobalUtil.QuotedString(penChartSampleDoc.FileInfo)},
