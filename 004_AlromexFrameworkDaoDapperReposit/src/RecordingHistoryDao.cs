@@ -220,7 +220,7 @@ WHERE CNO = @PatientNumber
             return $@"	
     JS.CNO,
 	{year} AS Year,
-	{((patientClass == Constants.환자구분.외래) ? 0 : 1)} AS PatientClass,
+	{(int)patientClass} AS PatientClass,
     JS.WNO,
     {((patientClass == Constants.환자구분.외래) ? "JS.ADMNO" : "0")} AS ADMNO,
 	JS.JSDATE,
