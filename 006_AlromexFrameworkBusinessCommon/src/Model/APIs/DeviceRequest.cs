@@ -1,7 +1,7 @@
 namespace Alromex.Framework.Business.Common.Model.APIs
 {
     /// <summary>
-    /// Body of a pen-chart device certification request.
+    /// Body of a pen-chart device certification request; the device and the user come from the token.
     /// </summary>
     public class DeviceRequest
     {
