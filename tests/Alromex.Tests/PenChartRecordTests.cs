@@ -150,8 +150,8 @@ namespace Alromex.Tests
         [Fact]
         public async Task ProcedureSocketPassesATextToTheOtherClientsOnly()
         {
-            using (var first = await TextSocket.Connect(server.Port, "/penchart/procedure"))
-            using (var second = await TextSocket.Connect(server.Port, "/penchart/procedure"))
+            using (var first = await TestWebSocket.Connect(server.Port, "/penchart/procedure"))
+            using (var second = await TestWebSocket.Connect(server.Port, "/penchart/procedure"))
             {
                 var change = "{\"procedure\":" + new Random().Next() + ",\"done\":\"Y\"}";
                 await first.Send(change);
@@ -267,100 +267,6 @@ namespace Alromex.Tests
             finally
             {
                 TestDatabase.Execute("DELETE FROM penchartdefaultsticker WHERE id = @defaultSticker; DELETE FROM penchartdefaultstickercategory WHERE id = @defaultCategory", new { defaultSticker, defaultCategory });
-            }
-        }
-
-        /// <summary>
-        /// A WebSocket client over TLS that accepts the program's self-signed certificate (Mono's
-        /// ClientWebSocket checks it whatever callback is set): text frames, masked as RFC 6455
-        /// asks of clients.
-        /// </summary>
-        private sealed class TextSocket : IDisposable
-        {
-            private readonly TcpClient client;
-            private readonly SslStream stream;
-
-            private TextSocket(TcpClient client, SslStream stream)
-            {
-                this.client = client;
-                this.stream = stream;
-            }
-
-            public static async Task<TextSocket> Connect(int port, string path)
-            {
-                var client = new TcpClient();
-                await client.ConnectAsync(IPAddress.Loopback, port);
-                var stream = new SslStream(client.GetStream(), false, (_, _, _, _) => true);
-                await stream.AuthenticateAsClientAsync("127.0.0.1");
-                var request = $"GET {path} HTTP/1.1\r\nHost: 127.0.0.1:{port}\r\nUpgrade: websocket\r\nConnection: Upgrade\r\n"
-                    + $"Sec-WebSocket-Key: {Convert.ToBase64String(Guid.NewGuid().ToByteArray())}\r\nSec-WebSocket-Version: 13\r\n\r\n";
-                await stream.WriteAsync(Encoding.ASCII.GetBytes(request), 0, request.Length);
-                var response = new StringBuilder();
-                while (!response.ToString().EndsWith("\r\n\r\n"))
-                {
-                    response.Append((char) await ReadByte(stream));
-                }
-                Assert.StartsWith("HTTP/1.1 101", response.ToString());
-                return new TextSocket(client, stream);
-            }
-
-            public Task Send(string text)
-            {
-                var payload = Encoding.UTF8.GetBytes(text);
-                Assert.True(payload.Length < 126);
-                var mask = Guid.NewGuid().ToByteArray().Take(4).ToArray();
-                var frame = new byte[] { 0x81, (byte) (0x80 | payload.Length) }.Concat(mask).Concat(payload.Select((b, i) => (byte) (b ^ mask[i & 3]))).ToArray();
-                return stream.WriteAsync(frame, 0, frame.Length);
-            }
-
-            /// <summary>
-            /// The next text message (the server sends them unmasked), within 10 seconds.
-            /// </summary>
-            public async Task<string> Receive()
-            {
-                var read = Task.Run(async () =>
-                {
-                    while (true)
-                    {
-                        var opcode = await ReadByte(stream) & 0x0F;
-                        long length = await ReadByte(stream) & 0x7F;
-                        var extended = length == 126 ? 2 : length == 127 ? 8 : 0;
-                        for (var i = 0; i < extended; i++)
-                        {
-                            length = (i == 0 ? 0 : length << 8) | (long) await ReadByte(stream);
-                        }
-                        var payload = new byte[length];
-                        for (var i = 0; i < length; i++)
-                        {
-                            payload[i] = (byte) await ReadByte(stream);
-                        }
-                        if (opcode == 0x1)
-                        {
-                            return Encoding.UTF8.GetString(payload);
-                        }
-                    }
-                });
-                if (await Task.WhenAny(read, Task.Delay(10000)) != read)
-                {
-                    throw new TimeoutException("No message arrived.");
-                }
-                return await read;
-            }
-
-            private static async Task<int> ReadByte(Stream stream)
-            {
-                var one = new byte[1];
-                if (await stream.ReadAsync(one, 0, 1) == 0)
-                {
-                    throw new EndOfStreamException();
-                }
-                return one[0];
-            }
-
-            public void Dispose()
-            {
-                stream.Dispose();
-                client.Dispose();
             }
         }
     }
