@@ -12,6 +12,7 @@ using Alromex.Framework.Business.Common.Model.APIs;
 using Alromex.Framework.Business.Common.Workflow.Base;
 using Alromex.Framework.Common.Global.CommonType;
 using Alromex.Framework.Common.Global.Enums;
+using static Alromex.Framework.Business.Common.Model.APIs.Error;
 
 namespace Alromex.Framework.Business.Common.Util
 {
@@ -135,11 +136,6 @@ namespace Alromex.Framework.Business.Common.Util
                 SigningCredentials = new SigningCredentials(SigningKey.Value, SecurityAlgorithms.HmacSha256)
             });
             return handler.WriteToken(token);
-        }
-
-        private static Error Failure(int errorCode, string message)
-        {
-            return new Error { error = new ErrorInfo { errorCode = errorCode, message = message } };
         }
 
         /// <summary>

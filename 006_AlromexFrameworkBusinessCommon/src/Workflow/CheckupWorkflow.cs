@@ -17,6 +17,7 @@ using Constants = Alromex.Framework.Common.Global.Constant.Constants;
 using CryptUtil = Alromex.Framework.Common.Global.Util.CryptUtil;
 using DaoModel = Alromex.Framework.Dao.Model;
 using DaoCheckup = Alromex.Framework.Dao.Model.Checkup;
+using static Alromex.Framework.Business.Common.Model.APIs.Error;
 
 namespace Alromex.Framework.Business.Common.Workflow
 {
@@ -57,14 +58,6 @@ namespace Alromex.Framework.Business.Common.Workflow
             this.userSettingDao = userSettingDao;
             this.checkupConsentSampleDao = checkupConsentSampleDao;
             this.checkupConsentDao = checkupConsentDao;
-        }
-
-        /// <summary>
-        /// The failure result of every method: errorCode becomes the HTTP status.
-        /// </summary>
-        private static Error Failure(int errorCode, string message)
-        {
-            return new Error { error = new ErrorInfo { errorCode = errorCode, message = message } };
         }
 
         #region Device

@@ -20,6 +20,7 @@ using DocumentRow = Alromex.Framework.Dao.Model.PenChartDocument;
 using SampleDocRow = Alromex.Framework.Dao.Model.PenChartSampleDoc;
 using SampleDocFavoriteRow = Alromex.Framework.Dao.Model.PenChartFavoriteSampleDoc;
 using GlobalConstants = Alromex.Framework.Common.Global.Constant.Constants;
+using static Alromex.Framework.Business.Common.Model.APIs.Error;
 
 namespace Alromex.Framework.Business.Common.Workflow
 {

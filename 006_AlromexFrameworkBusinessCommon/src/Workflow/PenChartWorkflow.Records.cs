@@ -17,6 +17,7 @@ using Alromex.Framework.Common.Global.Enums;
 using Alromex.Framework.Common.Global.Util;
 using Alromex.Framework.Dao.Repository;
 using DaoModel = Alromex.Framework.Dao.Model;
+using static Alromex.Framework.Business.Common.Model.APIs.Error;
 
 namespace Alromex.Framework.Business.Common.Workflow
 {

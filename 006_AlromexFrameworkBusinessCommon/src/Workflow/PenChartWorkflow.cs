@@ -11,6 +11,7 @@ using Alromex.Framework.Common.Global.Enums;
 using Alromex.Framework.Dao.Repository;
 using Newtonsoft.Json;
 using DaoModel = Alromex.Framework.Dao.Model;
+using static Alromex.Framework.Business.Common.Model.APIs.Error;
 
 namespace Alromex.Framework.Business.Common.Workflow
 {
@@ -118,14 +119,6 @@ namespace Alromex.Framework.Business.Common.Workflow
             this.pcInfoDao = pcInfoDao;
             this.symptomCodeDao = symptomCodeDao;
             this.ddocDocRsvDao = ddocDocRsvDao;
-        }
-
-        /// <summary>
-        /// The failure result of every method: errorCode becomes the HTTP status.
-        /// </summary>
-        private static Error Failure(int errorCode, string message)
-        {
-            return new Error { error = new ErrorInfo { errorCode = errorCode, message = message } };
         }
 
         #region [Sign-in and devices]

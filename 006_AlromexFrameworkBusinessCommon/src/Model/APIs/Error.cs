@@ -6,5 +6,10 @@ namespace Alromex.Framework.Business.Common.Model.APIs
     public class Error
     {
         public ErrorInfo error { get; set; }
+
+        public static Error Failure(int errorCode, string message)
+        {
+            return new Error { error = new ErrorInfo { errorCode = errorCode, message = message } };
+        }
     }
 }
