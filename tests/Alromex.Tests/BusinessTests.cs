@@ -158,6 +158,7 @@ namespace Alromex.Tests
             Assert.Equal("application/pdf", file.ContentType);
             Assert.Equal("%PDF\r\n--", Encoding.UTF8.GetString(file.Data));
             Assert.Null(form.File("thumbnail"));
+            Assert.Null(MultipartFormData.Parse(new MemoryStream(Encoding.UTF8.GetBytes("{\"pdf_name\":\"a\"}"))));
         }
     }
 }

@@ -8,7 +8,8 @@ namespace Alromex.Framework.Business.Common.Util
 {
     /// <summary>
     /// A multipart/form-data request body read from its stream alone: the boundary is the body's
-    /// first line. Text parts become Fields, parts with a file name become Files.
+    /// first line. Text parts become Fields, parts with a file name become Files; a body that is
+    /// not multipart reads as null.
     /// </summary>
     public class MultipartFormData
     {
@@ -22,6 +23,10 @@ namespace Alromex.Framework.Business.Common.Util
 
         public static MultipartFormData Parse(Stream body)
         {
+            if (body == null)
+            {
+                return null;
+            }
             byte[] data;
             using (var buffer = new MemoryStream())
             {
@@ -33,7 +38,7 @@ namespace Alromex.Framework.Business.Common.Util
             var firstLineEnd = IndexOf(data, Crlf, 0);
             if (firstLineEnd <= 2 || data[0] != '-' || data[1] != '-')
             {
-                throw new InvalidDataException("The body is not multipart/form-data.");
+                return null;
             }
             var delimiter = Concat(Crlf, data.Take(firstLineEnd).ToArray());
             var position = firstLineEnd + Crlf.Length;

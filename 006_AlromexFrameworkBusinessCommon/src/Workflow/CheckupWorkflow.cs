@@ -552,15 +552,7 @@ namespace Alromex.Framework.Business.Common.Workflow
                 return Failure(404, $"동의서 양식이 없습니다. [ID: {consentSampleId}]");
             }
 
-            MultipartFormData.FilePart file;
-            try
-            {
-                file = MultipartFormData.Parse(body).Files.FirstOrDefault();
-            }
-            catch (InvalidDataException)
-            {
-                file = null;
-            }
+            var file = MultipartFormData.Parse(body)?.Files.FirstOrDefault();
             if (file?.Data == null || file.Data.Length == 0)
             {
                 return Failure(400, "동의서 파일이 없습니다.");

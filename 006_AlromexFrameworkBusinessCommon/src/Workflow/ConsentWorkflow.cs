@@ -265,15 +265,7 @@ namespace Alromex.Framework.Business.Common.Workflow
                     return Failure(404, "동의서 대기 항목이 없습니다.");
                 }
 
-                MultipartFormData.FilePart file;
-                try
-                {
-                    file = MultipartFormData.Parse(body).Files.FirstOrDefault();
-                }
-                catch (InvalidDataException)
-                {
-                    file = null;
-                }
+                var file = MultipartFormData.Parse(body)?.Files.FirstOrDefault();
                 if (file?.Data == null || file.Data.Length == 0)
                 {
                     return Failure(400, "서명된 동의서 파일이 없습니다.");

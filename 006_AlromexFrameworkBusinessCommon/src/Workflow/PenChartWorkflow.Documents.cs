@@ -121,7 +121,7 @@ namespace Alromex.Framework.Business.Common.Workflow
                 return DocumentLocked(row);
             }
 
-            var form = DocumentParseForm(body);
+            var form = MultipartFormData.Parse(body);
             var pdf = form?.File(DocumentPdfPart);
             if (!DocumentIsPdf(pdf))
             {
@@ -198,7 +198,7 @@ namespace Alromex.Framework.Business.Common.Workflow
 
         public async Task<object> CreateChart(Stream body, string userId, string patientId)
         {
-            var form = DocumentParseForm(body);
+            var form = MultipartFormData.Parse(body);
             var pdf = form?.File(DocumentPdfPart);
             if (!DocumentIsPdf(pdf))
             {
@@ -262,7 +262,7 @@ namespace Alromex.Framework.Business.Common.Workflow
 
             // The tablet splits the PDF: pdf is what the document keeps, divide_pdf the pages that
             // become a new document of the same type, patient and sample document.
-            var form = DocumentParseForm(body);
+            var form = MultipartFormData.Parse(body);
             var pdf = form?.File(DocumentPdfPart);
             var dividePdf = form?.File(DocumentDividePdfPart);
             if (!DocumentIsPdf(pdf) || !DocumentIsPdf(dividePdf))
@@ -358,7 +358,7 @@ namespace Alromex.Framework.Business.Common.Workflow
 
         public async Task<object> RegisterSampleDocs(Stream body, string userId, string id = null)
         {
-            var form = DocumentParseForm(body);
+            var form = MultipartFormData.Parse(body);
             if (form == null)
             {
                 return Failure(400, "multipart/form-data 본문이 아닙니다.");
@@ -719,18 +719,6 @@ namespace Alromex.Framework.Business.Common.Workflow
             var message = UBRSUtil.GetErrorMsg(code);
             LogService.Instance.Error($"[PutFile] {message}\r\n{remotePath}");
             return Failure(500, message);
-        }
-
-        private static MultipartFormData DocumentParseForm(Stream body)
-        {
-            try
-            {
-                return body == null ? null : MultipartFormData.Parse(body);
-            }
-            catch (InvalidDataException)
-            {
-                return null;
-            }
         }
 
         private static bool DocumentIsPart(MultipartFormData.FilePart file, string name)

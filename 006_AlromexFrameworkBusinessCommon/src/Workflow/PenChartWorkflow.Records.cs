@@ -570,14 +570,10 @@ namespace Alromex.Framework.Business.Common.Workflow
         private static Tuple<string, string> ImageUpload(Stream body, string folder, out Error failure)
         {
             failure = null;
-            MultipartFormData form;
-            try
+            var form = MultipartFormData.Parse(body);
+            if (form == null)
             {
-                form = MultipartFormData.Parse(body);
-            }
-            catch (InvalidDataException ex)
-            {
-                failure = Failure(400, ex.Message);
+                failure = Failure(400, "The body is not multipart/form-data.");
                 return null;
             }
 
