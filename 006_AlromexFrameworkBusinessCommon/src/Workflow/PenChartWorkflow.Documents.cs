@@ -540,12 +540,12 @@ namespace Alromex.Framework.Business.Common.Workflow
             return row != null && row.PatientNumber == patientId ? row : null;
         }
 
-        private async Task<PenChartDocumentPatient> DocumentPatient(string patientId)
+        private async Task<PenChartPatient> DocumentPatient(string patientId)
         {
             var patient = string.IsNullOrWhiteSpace(patientId) ? null : await patientDao.GetPatientAsync(patientId);
             return patient == null
                 ? null
-                : new PenChartDocumentPatient
+                : new PenChartPatient
                 {
                     patient_id = patient.Cno,
                     patient_name = patient.Name,

@@ -37,6 +37,6 @@ namespace Alromex.Framework.Business.Common.Model.APIs
         /// The patient, given with a single document (a list gives it once for all).
         /// </summary>
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public PenChartDocumentPatient patient { get; set; }
+        public PenChartPatient patient { get; set; }
     }
 }

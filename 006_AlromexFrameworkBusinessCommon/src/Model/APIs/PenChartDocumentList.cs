@@ -8,7 +8,7 @@ namespace Alromex.Framework.Business.Common.Model.APIs
     /// </summary>
     public class PenChartDocumentList
     {
-        public PenChartDocumentPatient patient { get; set; }
+        public PenChartPatient patient { get; set; }
         public int total { get; set; }
         public int offset { get; set; }
         public int limit { get; set; }

@@ -4,8 +4,8 @@ using System.ComponentModel;
 namespace Alromex.Framework.Business.Common.Model.APIs
 {
     /// <summary>
-    /// A patient found by number, name or phone. rrn, the phones and address are encrypted for a
-    /// device with a key.
+    /// A patient, as searched for or as a document is filled in with. rrn, the phones and address
+    /// go out encrypted to a device that signed in with an AES key.
     /// </summary>
     public class PenChartPatient
     {
