@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Alromex.Framework.Business.Common.Model;
 using Alromex.Framework.Business.Common.Service.Base;
@@ -42,6 +44,37 @@ namespace Alromex.Framework.Business.Common.Service
                 info.LastLoginDateTime = DateTime.Now;
             }
             await penChartDeviceDao.UpdateDeviceInfo(deviceId, JsonConvert.SerializeObject(info));
+        }
+
+        /// <summary>
+        /// Every device, those waiting for approval first, then by request date, newest first.
+        /// </summary>
+        public IEnumerable<PenChartDevice> GetPenChartDevices()
+        {
+            return penChartDeviceDao.GetAll()
+                .Select(ToModel)
+                .OrderBy(device => device.IsApproved)
+                .ThenByDescending(device => device.CreatedDateTime)
+                .ToList();
+        }
+
+        /// <summary>
+        /// Approves the device from now on; an unknown device changes nothing.
+        /// </summary>
+        public void ApprovePenChartDevice(string deviceId)
+        {
+            var row = penChartDeviceDao.Get(deviceId);
+            if (row == null) return;
+
+            row.IsApproved = true;
+            row.ApprovedDateTime = DateTime.Now;
+            row.ModifiedDateTime = DateTime.Now;
+            penChartDeviceDao.Update(row);
+        }
+
+        public void DeletePenChartDevice(string deviceId)
+        {
+            penChartDeviceDao.Delete(deviceId);
         }
 
         public static PenChartDevice ToModel(DaoModel.PenChartDevice row)

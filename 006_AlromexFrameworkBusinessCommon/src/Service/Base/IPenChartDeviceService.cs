@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Alromex.Framework.Business.Common.Model;
 
@@ -9,5 +10,8 @@ namespace Alromex.Framework.Business.Common.Service.Base
         Task<PenChartDevice> GetPenChartDeviceAsync(string deviceId);
         Task<int> InsertAsync(PenChartDevice device);
         Task UpdateDeviceInfo(string deviceId, DeviceInfo info);
+        IEnumerable<PenChartDevice> GetPenChartDevices();
+        void ApprovePenChartDevice(string deviceId);
+        void DeletePenChartDevice(string deviceId);
     }
 }

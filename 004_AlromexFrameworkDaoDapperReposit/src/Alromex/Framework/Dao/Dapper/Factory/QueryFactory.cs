@@ -18,7 +18,9 @@ namespace Alromex.Framework.Dao.Dapper.Factory
 {
     /// <summary>
     /// Runs the DAOs' SQL on the EMR database through Dapper. Reads throw on a database error;
-    /// writes log it and answer a negative code (-TableLocked for a lock, else QueryError).
+    /// writes log it and answer a negative code (-TableLocked for a lock, else QueryError). Its
+    /// awaits do not come back to the caller's context, so the blocking forms are safe on a
+    /// window's thread.
     /// </summary>
     public static class QueryFactory
     {
@@ -34,7 +36,7 @@ namespace Alromex.Framework.Dao.Dapper.Factory
         {
             using (var connection = CreateConnection())
             {
-                return await Logged(sql, () => connection.QueryAsync<T>(sql, Parameters(param)));
+                return await Logged(sql, () => connection.QueryAsync<T>(sql, Parameters(param))).ConfigureAwait(false);
             }
         }
 
@@ -59,12 +61,12 @@ namespace Alromex.Framework.Dao.Dapper.Factory
                 {
                     if (keyColumn == null)
                     {
-                        return Math.Max(0, await connection.ExecuteAsync(sql, Parameters(param)));
+                        return Math.Max(0, await connection.ExecuteAsync(sql, Parameters(param)).ConfigureAwait(false));
                     }
                     var returning = ConnectionStringFactory.UsingPostgreSql
                         ? $"{sql.TrimEnd().TrimEnd(';')} RETURNING {keyColumn};"
                         : $"{sql} SELECT @@IDENTITY;";
-                    return Convert.ToInt32(await connection.ExecuteScalarAsync(returning, Parameters(param)));
+                    return Convert.ToInt32(await connection.ExecuteScalarAsync(returning, Parameters(param)).ConfigureAwait(false));
                 }
             }
             catch (DbException ex)
@@ -75,7 +77,7 @@ namespace Alromex.Framework.Dao.Dapper.Factory
 
         public static async Task<bool> ExecuteAsync(string sql, Dictionary<string, object> param)
         {
-            return await ExecuteAsync(sql, null, param) > 0;
+            return await ExecuteAsync(sql, null, param).ConfigureAwait(false) > 0;
         }
 
         public static int ExecuteDdl(string sql)
