@@ -25,9 +25,6 @@ namespace Alromex.Framework.Business.Common.Workflow
     {
         private readonly IPenChartDeviceDao penChartDeviceDao;
         private readonly IUserInfoDao userInfoDao;
-        private readonly IHosInfoDao hosInfoDao;
-        private readonly IUserSettingDao userSettingDao;
-        private readonly IModuleSettingDao moduleSettingDao;
         private readonly IReservationSpaceDao reservationSpaceDao;
         private readonly IReservationGubunDao reservationGubunDao;
         private readonly IReservationGubunInfoDao reservationGubunInfoDao;
@@ -36,7 +33,6 @@ namespace Alromex.Framework.Business.Common.Workflow
         private readonly IRouteEtcDao routeEtcDao;
         private readonly IPatientDao patientDao;
         private readonly IPatient1Dao patient1Dao;
-        private readonly IPatientStatusDao patientStatusDao;
         private readonly IWaitStatusCodeDao waitStatusCodeDao;
         private readonly IPaymentWaitingDao paymentWaitingDao;
         private readonly IPaymentCompletedDao paymentCompletedDao;
@@ -44,7 +40,6 @@ namespace Alromex.Framework.Business.Common.Workflow
         private readonly IPenChartSampleDocDao penChartSampleDocDao;
         private readonly IPenChartFavoriteSampleDocDao penChartFavoriteSampleDocDao;
         private readonly IPatientConsultMemoDao patientConsultMemoDao;
-        private readonly IPatientHistoryDao patientHistoryDao;
         private readonly IRecordingHistoryDao recordingHistoryDao;
         private readonly ICpProcedureDao cpProcedureDao;
         private readonly ICpConsultDao cpConsultDao;
@@ -58,9 +53,6 @@ namespace Alromex.Framework.Business.Common.Workflow
         public PenChartWorkflow(
             IPenChartDeviceDao penChartDeviceDao,
             IUserInfoDao userInfoDao,
-            IHosInfoDao hosInfoDao,
-            IUserSettingDao userSettingDao,
-            IModuleSettingDao moduleSettingDao,
             IReservationSpaceDao reservationSpaceDao,
             IReservationGubunDao reservationGubunDao,
             IReservationGubunInfoDao reservationGubunInfoDao,
@@ -69,7 +61,6 @@ namespace Alromex.Framework.Business.Common.Workflow
             IRouteEtcDao routeEtcDao,
             IPatientDao patientDao,
             IPatient1Dao patient1Dao,
-            IPatientStatusDao patientStatusDao,
             IWaitStatusCodeDao waitStatusCodeDao,
             IPaymentWaitingDao paymentWaitingDao,
             IPaymentCompletedDao paymentCompletedDao,
@@ -77,7 +68,6 @@ namespace Alromex.Framework.Business.Common.Workflow
             IPenChartSampleDocDao penChartSampleDocDao,
             IPenChartFavoriteSampleDocDao penChartFavoriteSampleDocDao,
             IPatientConsultMemoDao patientConsultMemoDao,
-            IPatientHistoryDao patientHistoryDao,
             IRecordingHistoryDao recordingHistoryDao,
             ICpProcedureDao cpProcedureDao,
             ICpConsultDao cpConsultDao,
@@ -90,9 +80,6 @@ namespace Alromex.Framework.Business.Common.Workflow
         {
             this.penChartDeviceDao = penChartDeviceDao;
             this.userInfoDao = userInfoDao;
-            this.hosInfoDao = hosInfoDao;
-            this.userSettingDao = userSettingDao;
-            this.moduleSettingDao = moduleSettingDao;
             this.reservationSpaceDao = reservationSpaceDao;
             this.reservationGubunDao = reservationGubunDao;
             this.reservationGubunInfoDao = reservationGubunInfoDao;
@@ -101,7 +88,6 @@ namespace Alromex.Framework.Business.Common.Workflow
             this.routeEtcDao = routeEtcDao;
             this.patientDao = patientDao;
             this.patient1Dao = patient1Dao;
-            this.patientStatusDao = patientStatusDao;
             this.waitStatusCodeDao = waitStatusCodeDao;
             this.paymentWaitingDao = paymentWaitingDao;
             this.paymentCompletedDao = paymentCompletedDao;
@@ -109,7 +95,6 @@ namespace Alromex.Framework.Business.Common.Workflow
             this.penChartSampleDocDao = penChartSampleDocDao;
             this.penChartFavoriteSampleDocDao = penChartFavoriteSampleDocDao;
             this.patientConsultMemoDao = patientConsultMemoDao;
-            this.patientHistoryDao = patientHistoryDao;
             this.recordingHistoryDao = recordingHistoryDao;
             this.cpProcedureDao = cpProcedureDao;
             this.cpConsultDao = cpConsultDao;
