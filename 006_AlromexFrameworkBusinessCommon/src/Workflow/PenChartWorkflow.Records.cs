@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Alromex.Framework.Business.Common.DI;
 using Alromex.Framework.Business.Common.Model;
 using Alromex.Framework.Business.Common.Model.APIs;
 using Alromex.Framework.Business.Common.Util;
@@ -247,11 +246,11 @@ namespace Alromex.Framework.Business.Common.Workflow
         /// The years up to this one that have a visit table (JS{O|I}{yyyy}) in the EMR; the query
         /// names one table set a year and fails on a year the EMR does not keep.
         /// </summary>
-        private static List<int> RecordHistoryYears(환자구분 patientClass)
+        private List<int> RecordHistoryYears(환자구분 patientClass)
         {
             var prefix = "JS" + patientClass.GetAlromexPatientClassString();
             var pattern = new Regex("^" + prefix + @"(\d{4})$", RegexOptions.IgnoreCase);
-            return DependencyResolver.Get<ISysTableDao>().GetSysTablesStartWith(prefix)
+            return sysTableDao.GetSysTablesStartWith(prefix)
                 .Select(t => pattern.Match(t.TableName ?? string.Empty))
                 .Where(m => m.Success)
                 .Select(m => int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture))

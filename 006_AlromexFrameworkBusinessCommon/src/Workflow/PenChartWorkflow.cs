@@ -49,6 +49,7 @@ namespace Alromex.Framework.Business.Common.Workflow
         private readonly IPcInfoDao pcInfoDao;
         private readonly ISymptomCodeDao symptomCodeDao;
         private readonly IDdocDocRsvDao ddocDocRsvDao;
+        private readonly ISysTableDao sysTableDao;
 
         public PenChartWorkflow(
             IPenChartDeviceDao penChartDeviceDao,
@@ -76,7 +77,8 @@ namespace Alromex.Framework.Business.Common.Workflow
             IPenChartStickerDao penChartStickerDao,
             IPcInfoDao pcInfoDao,
             ISymptomCodeDao symptomCodeDao,
-            IDdocDocRsvDao ddocDocRsvDao)
+            IDdocDocRsvDao ddocDocRsvDao,
+            ISysTableDao sysTableDao)
         {
             this.penChartDeviceDao = penChartDeviceDao;
             this.userInfoDao = userInfoDao;
@@ -104,6 +106,7 @@ namespace Alromex.Framework.Business.Common.Workflow
             this.pcInfoDao = pcInfoDao;
             this.symptomCodeDao = symptomCodeDao;
             this.ddocDocRsvDao = ddocDocRsvDao;
+            this.sysTableDao = sysTableDao;
         }
 
         #region [Sign-in and devices]
