@@ -92,6 +92,8 @@ namespace Alromex.Tests
 
         public HttpClient Client { get; }
 
+        private DateTime lastRequest;
+
         /// <summary>
         /// Sends a request, with a JSON body (or the given content) and a token; answers the
         /// status, the body as JSON (null when empty or not JSON) and the response.
@@ -111,6 +113,10 @@ namespace Alromex.Tests
             {
                 request.Headers.TryAddWithoutValidation("Authorization", token);
             }
+            // The program bans an address that sends more than 100 requests a second: keep well under it.
+            var wait = lastRequest.AddMilliseconds(20) - DateTime.UtcNow;
+            if (wait > TimeSpan.Zero) await Task.Delay(wait);
+            lastRequest = DateTime.UtcNow;
             var response = await Client.SendAsync(request);
             var text = await response.Content.ReadAsStringAsync();
             JToken json = null;
