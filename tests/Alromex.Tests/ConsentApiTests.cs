@@ -101,16 +101,17 @@ VALUES (@documentId, '수술동의서', @pcId, 'doc1', @cno, @patient, 'F', @sta
                 return (DeviceStatus) (int) reply.Json["statusCode"];
             }
 
-            Assert.Equal(DeviceStatus.Waiting, await Request());
+            // A new request is accepted (the operator is alerted); it then waits for approval.
+            Assert.Equal(DeviceStatus.Approved, await Request());
             var row = TestDatabase.Query<PenChartDevice>("SELECT * FROM penchartdevice WHERE id = @deviceId", new { deviceId }).Single();
             Assert.Equal((userId, "Samsung", "Tab S9", false), (row.UserId, row.DeviceManufacturer, row.DeviceName, row.IsApproved));
             Assert.Equal(401, (await server.Send(HttpMethod.Get, Api + "pc", token: token)).Status);
 
-            Assert.Equal(DeviceStatus.RequestCompleted, await Request());
+            Assert.Equal(DeviceStatus.Waiting, await Request());
             TestDatabase.Execute("UPDATE penchartdevice SET modifieduserid = 'admin' WHERE id = @deviceId", new { deviceId });
             Assert.Equal(DeviceStatus.Rejected, await Request());
             TestDatabase.Execute("UPDATE penchartdevice SET isapproved = 1 WHERE id = @deviceId", new { deviceId });
-            Assert.Equal(DeviceStatus.Approved, await Request());
+            Assert.Equal(DeviceStatus.RequestCompleted, await Request());
             Assert.Equal(1, TestDatabase.Query<int>("SELECT count(*) FROM penchartdevice WHERE id = @deviceId", new { deviceId }).Single());
         }
 
@@ -257,6 +258,10 @@ VALUES (@documentId, '수술동의서', @pcId, 'doc1', @cno, @patient, 'F', @sta
                 var added = JObject.Parse(await client.Receive());
                 Assert.Equal(("AddWaitingList", 8), ((string) added["MsgType"], (int) added["Message"]["WaitId"]));
             }
+
+            // A Message that is a JSON object sent as a string names its client too, and goes on as it came.
+            await pc.Send(JsonConvert.SerializeObject(new { MsgType = "OpenConsent", Message = JsonConvert.SerializeObject(new { ContextId = (string) connected["Message"]["ContextId"], WaitId = 9 }) }));
+            Assert.Equal(9, (int) JObject.Parse((string) JObject.Parse(await tablet.Receive())["Message"])["WaitId"]);
         }
     }
 }

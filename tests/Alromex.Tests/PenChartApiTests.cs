@@ -88,6 +88,7 @@ namespace Alromex.Tests
             var user = ServerFixture.ApprovedUser("secret");
             var tablet = TestDatabase.Unique("tab");
             Assert.Equal(401, (await SignIn(user.userId, tablet, "wrong")).Status);
+            Assert.Equal(401, (await SignIn(TestDatabase.Unique("nobody"), tablet, null)).Status);
             var signIn = await SignIn(user.userId, tablet, withKey: false);
             Assert.Equal(200, signIn.Status);
             var token = (string) signIn.Json["token"];

@@ -162,7 +162,7 @@ public class PenChartSocketModule : WebSocketModule
     }
 
     /// <summary>
-    /// A Message read from JSON is a JToken; a JSON object sent as a string is read too.
+    /// A Message read from JSON is a JObject; a JSON object sent as a string arrives as a string and is read too.
     /// </summary>
     private static JObject? AsObject(object message)
     {
@@ -170,10 +170,10 @@ public class PenChartSocketModule : WebSocketModule
         {
             case JObject jObject:
                 return jObject;
-            case JValue { Type: JTokenType.String } jValue:
+            case string text:
                 try
                 {
-                    return JToken.Parse((string)jValue) as JObject;
+                    return JToken.Parse(text) as JObject;
                 }
                 catch (JsonException)
                 {

@@ -32,8 +32,8 @@ namespace Alromex.Framework.Business.Common.Util
         private static readonly Lazy<SymmetricSecurityKey> SigningKey = new Lazy<SymmetricSecurityKey>(LoadSigningKey);
 
         /// <summary>
-        /// A sign-in (a SignIn with a password) checks the user through the login workflow;
-        /// checkHospital also requires the clinic's code. Answers a Token, or an Error.
+        /// A sign-in (a SignIn with a password, or any call with checkHospital) checks the user
+        /// through the login workflow; checkHospital also requires the clinic's code. Answers a Token, or an Error.
         /// </summary>
         public static object GetToken(ItemType itemType, SignIn signIn, bool checkHospital = false)
         {
@@ -45,7 +45,7 @@ namespace Alromex.Framework.Business.Common.Util
             {
                 return Failure(401, "병원 정보가 일치하지 않습니다.");
             }
-            if (signIn.uPassword != null)
+            if (checkHospital || signIn.uPassword != null)
             {
                 var result = DependencyResolver.Get<ILoginWorkflow>().Login(signIn.uId, signIn.uPassword);
                 if (result != LoginResultTypes.Success)

@@ -74,10 +74,10 @@ namespace Alromex.Framework.Business.Common.Workflow
         #region << Device >>
 
         /// <summary>
-        /// A device unknown so far is registered waiting for approval and answered Waiting. A known
-        /// one answers its state: Approved once approved; Rejected when someone has handled the
-        /// request (the row carries a ModifiedUserId) without approving it; otherwise
-        /// RequestCompleted, since its request is already in.
+        /// A device unknown so far is registered waiting for approval and answered Approved (its
+        /// request is accepted). A known one answers its state: RequestCompleted once approved;
+        /// Rejected when someone has handled the request (the row carries a ModifiedUserId)
+        /// without approving it; otherwise Waiting, since its request is still pending.
         /// </summary>
         public async Task<object> DeviceCertification(ConsentAPI.Request.Device request, string deviceId, string userId)
         {
@@ -108,12 +108,12 @@ namespace Alromex.Framework.Business.Common.Workflow
                     {
                         return Failure(500, "단말기 인증 요청을 저장하지 못했습니다.");
                     }
-                    return new ConsentAPI.Response.Device { statusCode = DeviceStatus.Waiting };
+                    return new ConsentAPI.Response.Device { statusCode = DeviceStatus.Approved };
                 }
 
                 var status = device.IsApproved
-                    ? DeviceStatus.Approved
-                    : string.IsNullOrEmpty(device.ModifiedUserId) ? DeviceStatus.RequestCompleted : DeviceStatus.Rejected;
+                    ? DeviceStatus.RequestCompleted
+                    : string.IsNullOrEmpty(device.ModifiedUserId) ? DeviceStatus.Waiting : DeviceStatus.Rejected;
                 return new ConsentAPI.Response.Device { statusCode = status };
             }
             catch (Exception ex)
