@@ -81,6 +81,7 @@ namespace Alromex.Crypto
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return reMsg;

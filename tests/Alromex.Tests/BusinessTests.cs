@@ -119,6 +119,7 @@ namespace Alromex.Tests
             Assert.NotEqual("800101-1234567", patients[0].Rrn);
             Assert.Equal("800101-1234567", AlromexCrypto.CryptoDecryptAes256(aesKey, aesKey.Substring(0, 16), patients[0].Rrn));
             Assert.Equal("홍길동", patients[0].Name);
+            Assert.ThrowsAny<CryptographicException>(() => EncryptionUtil.EncryptObject(patients, new[] { "주민번호" }, aesKey.Substring(0, 20)));
         }
 
         [Fact]
