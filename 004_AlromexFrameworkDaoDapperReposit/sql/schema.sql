@@ -237,7 +237,7 @@ CREATE TABLE IF NOT EXISTS chartreview (
     lastsavedoctorid text,
     lastsavedatetime timestamp DEFAULT current_date,
     isoutpatient integer DEFAULT 0,
-    PRIMARY KEY (visitnumber)
+    PRIMARY KEY (visitnumber, chartyear)
 );
 
 CREATE TABLE IF NOT EXISTS checkup (

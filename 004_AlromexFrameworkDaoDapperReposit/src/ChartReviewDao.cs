@@ -22,7 +22,7 @@ CREATE TABLE ChartReview (
 	LastSaveDoctorId		VARCHAR(10) DEFAULT NULL,
 	LastSaveDateTime		DATE NOT NULL DEFAULT CURRENT DATE,
 	IsOutpatient			BIT NOT NULL DEFAULT 0,
-    PRIMARY KEY( VisitNumber )
+    PRIMARY KEY( VisitNumber, ChartYear )
 );
 ");
 

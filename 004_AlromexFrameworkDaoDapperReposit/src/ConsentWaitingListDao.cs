@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Alromex.Framework.Common.Global.Constant;
 using Alromex.Framework.Common.Global.Enums;
 using Alromex.Framework.Dao.Dapper.Factory;
 using Alromex.Framework.Dao.Model;
@@ -28,7 +29,7 @@ SELECT * FROM dba.ConsentWaitingList WHERE WaitId = @ID
             var consentWaitingLists = QueryFactory.Get<ConsentWaitingList>($@"
 SELECT * 
 FROM dba.ConsentWaitingList
-WHERE STATE IN('{(int)ConsentWaitingState.Waiting}', '{(int)ConsentWaitingState.TemporarySaved}') AND WaitId IN({string.Join(",", ids)})
+WHERE STATE IN('{(int)ConsentWaitingState.Waiting}', '{(int)ConsentWaitingState.TemporarySaved}') AND WaitId IN({(ids.Length > 0 ? string.Join(",", ids) : Constants.Literals.NullString)})
 ORDER BY WaitId DESC
 ");
 

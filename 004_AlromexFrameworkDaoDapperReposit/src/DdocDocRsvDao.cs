@@ -50,11 +50,11 @@ WHERE JSYEAR = " + year.QuotedString() + " AND WNO IN (" + (wnos.Length > 0 ? st
             return await QueryFactory.ExecuteAsync(@"
 UPDATE DDOCDOCRSV
 SET
-    JINRYOSIL = " + jinryosil.QuotedString() + @",
-    MEMO = " + smemo.QuotedString() + @"
+    JINRYOSIL = @JINRYOSIL,
+    MEMO = @MEMO
 WHERE
-    SNO = " + sno.QuotedString() + @"
-");
+    SNO = @SNO
+", null, new Dictionary<string, object> { { "@JINRYOSIL", jinryosil }, { "@MEMO", smemo }, { "@SNO", sno } });
         }
     }
 }

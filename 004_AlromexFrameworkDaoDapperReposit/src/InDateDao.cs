@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Alromex.Framework.Dao.Model;
 using Alromex.Framework.Dao.Repository;
@@ -115,7 +116,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
             for (var year = begin.Year; year <= end.Year; year++)
             {
                 var result = GetInDateList(cno, yoyangnum, year);
-                dates.AddRange(result);
+                dates.AddRange(result.Where(date => date.JsDate >= begin.Date && date.JsDate <= end.Date));
             }
             return dates;
         }

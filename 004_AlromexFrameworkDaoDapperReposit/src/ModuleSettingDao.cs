@@ -68,6 +68,7 @@ FROM ModuleSetting
 WHERE UserID = {GlobalUtil.QuotedString(userID)}
 AND Module = {GlobalUtil.QuotedString(module)}
 AND Type = {GlobalUtil.QuotedString(type)}
+ORDER BY ID
 ;
 ";
             return QueryFactory.Get<ModuleSetting>(query);

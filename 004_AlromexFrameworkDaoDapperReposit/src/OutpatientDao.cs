@@ -63,7 +63,7 @@ FROM PATIENT PAT, USERINFO USR,
 TSUNABO{selectTime.Year} SN,
 JSO{selectTime.Year} JS 
 LEFT OUTER JOIN CARDSUNABO{selectTime.Year} CS ON JS.WNO = CS.WNO
-LEFT OUTER JOIN ChartReview CR ON JS.WNO = CR.VisitNumber
+LEFT OUTER JOIN ChartReview CR ON JS.WNO = CR.VisitNumber AND CR.ChartYear = {selectTime.Year}
 WHERE JS.JSDATE = {selectTime.QuotedString(false)} AND
     (PAT.CNO = JS.CNO) AND (SN.WNO = JS.WNO) AND 
     JS.DOCTORUID = USR.USERID
@@ -123,7 +123,7 @@ FROM PATIENT PAT, USERINFO USR,
 TSUNABO{selectTime.Year} SN,
 JSO{selectTime.Year} JS 
 LEFT OUTER JOIN CARDSNPTMP CS ON JS.WNO = CS.WNO
-LEFT OUTER JOIN ChartReview CR ON JS.WNO = CR.VisitNumber
+LEFT OUTER JOIN ChartReview CR ON JS.WNO = CR.VisitNumber AND CR.ChartYear = {selectTime.Year}
 WHERE JS.JSDATE = {selectTime.QuotedString(false)} AND
     (PAT.CNO = JS.CNO) AND (SN.WNO = JS.WNO) AND 
     JS.DOCTORUID = USR.USERID
@@ -173,7 +173,7 @@ SELECT
     JS.JSDATE
 FROM PATIENT PAT, USERINFO USR,
 JSO{selectTime.Year} JS
-LEFT OUTER JOIN ChartReview CR ON JS.WNO = CR.VisitNumber
+LEFT OUTER JOIN ChartReview CR ON JS.WNO = CR.VisitNumber AND CR.ChartYear = {selectTime.Year}
 WHERE JS.JSDATE = {selectTime.QuotedString(false)} AND
     PAT.CNO = JS.CNO AND 
     JS.DOCTORUID = USR.USERID AND

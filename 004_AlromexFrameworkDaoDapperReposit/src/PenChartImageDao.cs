@@ -56,9 +56,9 @@ ORDER BY UsedAt DESC
                 { "@PatientNumber", patientNumber }
             };
             
-            // When from equals to, the date filter is dropped and every image of the patient is
-            // returned.
-            if (from == to)
+            // With no dates (both DateTime.MinValue) the date filter is dropped and every image of
+            // the patient is returned.
+            if (from == DateTime.MinValue && to == DateTime.MinValue)
             {
                 var singleDateQuery = @"
 SELECT * FROM PenChartImage

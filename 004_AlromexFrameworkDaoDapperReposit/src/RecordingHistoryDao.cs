@@ -103,10 +103,11 @@ namespace Alromex.Framework.Dao.Dapper.Repository
             rawQuery.Append($@"
 ) AS A
 WHERE CNO = @PatientNumber
+AND JSDATE BETWEEN @Begin AND @End
 ");
 
             // useCheckUp is accepted but not used in the query text built here.
-            return QueryFactory.Get<RecordingHistory>(rawQuery.ToString(), new { PatientNumber = patientNumber }, null, true);
+            return QueryFactory.Get<RecordingHistory>(rawQuery.ToString(), new { PatientNumber = patientNumber, Begin = begin.Date, End = end.Date }, null, true);
         }
         #endregion
 

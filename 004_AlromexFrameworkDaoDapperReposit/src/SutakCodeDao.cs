@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Alromex.Framework.Common.Global.Constant;
 using Alromex.Framework.Common.Global.Enums;
 using Alromex.Framework.Common.Global.Util;
 using Alromex.Framework.Dao.Dapper.Factory;
@@ -44,7 +45,7 @@ ORDER BY WNO, ONO
             return QueryFactory.Get<SutakCode>($@"
 SELECT {year} AS YEAR, {(patientClass == 환자구분.외래 ? 0 : 1)} AS PATIENTCLASS, *
 FROM SUTAKCODE{GlobalUtil.GetAlromexPatientClassString(patientClass)}{year}
-WHERE WNO in ({string.Join(",", visitNumbers)})
+WHERE WNO in ({(visitNumbers.Any() ? string.Join(",", visitNumbers) : Constants.Literals.NullString)})
 ORDER BY WNO, ONO
 ;");
         }

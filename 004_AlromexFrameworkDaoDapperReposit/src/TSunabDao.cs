@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Alromex.Framework.Common.Global.Constant;
 using Alromex.Framework.Common.Global.Enums;
 using Alromex.Framework.Common.Global.Util;
 using Alromex.Framework.Dao.Dapper.Factory;
@@ -24,7 +25,7 @@ ORDER BY {(patientClass == 환자구분.입원 ? "ADMNO" : "WNO")}
             return QueryFactory.Get<TSunab>($@"
 SELECT {year} AS YEAR, {(patientClass == 환자구분.입원 ? 0 : 1)} AS PATIENTCLASS, *
 FROM TSUNAB{GlobalUtil.GetAlromexPatientClassString(patientClass)}{year}
-WHERE {(patientClass == 환자구분.입원 ? "ADMNO" : "WNO")} in ({string.Join(",", visitNumbers)})
+WHERE {(patientClass == 환자구분.입원 ? "ADMNO" : "WNO")} in ({(visitNumbers.Any() ? string.Join(",", visitNumbers) : Constants.Literals.NullString)})
 ORDER BY {(patientClass == 환자구분.입원 ? "ADMNO" : "WNO")}
 ;");
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Alromex.Framework.Common.Global.Constant;
 using Alromex.Framework.Common.Global.Enums;
 using Alromex.Framework.Common.Global.Util;
 using Alromex.Framework.Dao.Dapper.Factory;
@@ -49,7 +50,7 @@ ORDER BY WNO, ONO
             return QueryFactory.Get<Tr>($@"
 SELECT {year} AS YEAR, {(patientClass == 환자구분.입원 ? 0 : 1)} AS PATIENTCLASS, *
 FROM TR{GlobalUtil.GetAlromexPatientClassString(patientClass)}{year}
-WHERE WNO in ({string.Join(",", visitNumbers)})
+WHERE WNO in ({(visitNumbers.Any() ? string.Join(",", visitNumbers) : Constants.Literals.NullString)})
 ORDER BY WNO, ONO
 ;");
         }

@@ -130,10 +130,11 @@ namespace Alromex.Tests
             Assert.Equal("doc1", latest[0].CreatedUserID);
 
             // The upper day counts whole (10:00 on 2020-03-01 is inside "up to 2020-03-01"); the same
-            // day as both bounds means no date filter at all.
+            // day as both bounds is that day; no dates means no date filter at all.
             Assert.Equal(oldId, Assert.Single(await dao.GetPenChartImages(patient, new DateTime(2020, 2, 28), new DateTime(2020, 3, 1))).Id);
             Assert.Equal(newId, Assert.Single(await dao.GetPenChartImages(patient, DateTime.Today.AddDays(-1), DateTime.Today)).Id);
-            Assert.Equal(2, (await dao.GetPenChartImages(patient, DateTime.Today, DateTime.Today)).Count());
+            Assert.Equal(newId, Assert.Single(await dao.GetPenChartImages(patient, DateTime.Today, DateTime.Today)).Id);
+            Assert.Equal(2, (await dao.GetPenChartImages(patient, DateTime.MinValue, DateTime.MinValue)).Count());
 
             Assert.Equal(1, await dao.UpdateUsedAt(oldId));
             Assert.Equal(oldId, (await dao.GetLatest(patient)).First().Id);
@@ -326,6 +327,24 @@ INSERT INTO WaitStatusCode (ViewIdx, Name, ProgId, DeleteDateTime) VALUES (0, @d
         }
 
         [Fact]
+        public void VisitDaysAreReadWithinThePeriod_AndChartReviewsAreKeptPerYear()
+        {
+            var cno = TestDatabase.Unique("C");
+            int march = Key(), july = Key();
+            TestDatabase.Execute("INSERT INTO JSO2024 (WNO, CNO, JSDATE) VALUES (@march, @cno, '2024-03-05'), (@july, @cno, '2024-07-05')", new { cno, march, july });
+            var days = TestDatabase.Get<IInDateDao>().GetInDateList(cno, "", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
+            Assert.Equal(march, Assert.Single(days).Wno);
+
+            var reviews = TestDatabase.Get<IChartReviewDao>();
+            Assert.Equal(1, reviews.SetChartReviewData(march, 2023, 환자구분.외래));
+            Assert.Equal(1, reviews.SetChartReviewData(march, 2024, 환자구분.외래));
+            Assert.Equal(1, reviews.SaveChartReviewMemo("재검 필요", "doc1", march, new DateTime(2024, 3, 5)));
+            Assert.Equal("재검 필요", reviews.GetChartReviewByVisitNumber(march, new DateTime(2024, 3, 5)).Memo);
+            Assert.Null(reviews.GetChartReviewByVisitNumber(march, new DateTime(2023, 3, 5)).Memo);
+            TestDatabase.Execute("DELETE FROM ChartReview WHERE VisitNumber = @march", new { march });
+        }
+
+        [Fact]
         public async Task PaymentListsShowTheVisitWaitingAtTheDeskAndTheVisitPaid()
         {
             var cno = TestDatabase.Unique("C");
@@ -443,6 +462,7 @@ RETURNING WaitId", new { cno }).OrderBy(i => i).ToArray();
 
             Assert.Equal(new[] { saved, waiting }, dao.GetAll().Where(w => w.CNo == cno).Select(w => w.WaitId));
             Assert.Equal(new[] { waiting }, dao.GetConsentWaitingLists(new[] { waiting, completed }).Select(w => w.WaitId));
+            Assert.Empty(dao.GetConsentWaitingLists(new int[0]));
 
             var documents = TestDatabase.Get<IUBEDocumentDao>();
             var issuedId = documents.InsertUBEIssuedDocumentAndCustomer(new UBEDocumentInsertModel { DocumentId = 11, IssuedDocumentNo = 5, UserId = "doc1", Title = "수술동의서", UBRSPath = "issued.ubrs", Cno = cno, PatientName = "이동의" });
