@@ -37,9 +37,9 @@ public static class Server
     private static WebServerOptions? GetWebServerOptions(string hostAddress, int portNumber)
     {
         var url = string.Format(Constants.Uri.Base, hostAddress, portNumber);
-        var certificate = new X509Certificate2(CertFilePath, CertPassword);
+        using var certificate = new X509Certificate2(CertFilePath, CertPassword);
         var guid = (GuidAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(GuidAttribute));
-        var netshProcess = new Process
+        using var netshProcess = new Process
         {
             StartInfo = new ProcessStartInfo
             {

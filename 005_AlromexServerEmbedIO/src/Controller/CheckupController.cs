@@ -520,8 +520,12 @@ namespace Alromex.Server.EmbedIO.Controller
       if (Response.StatusCode != 200)
         return default;
 
-      var s = DateTime.ParseExact(from, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture);
-      var t = DateTime.ParseExact(to, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture);
+      if (!DateTime.TryParseExact(from, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var s) ||
+          !DateTime.TryParseExact(to, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var t))
+      {
+        Response.StatusCode = 400;
+        return HttpException.BadRequest();
+      }
       var ret = await _checkupWorkflow.GetCheckups(s, t);
       if (ret.GetType() == typeof(Error))
         Response.StatusCode = ((Error)ret).error.errorCode;
@@ -558,7 +562,7 @@ namespace Alromex.Server.EmbedIO.Controller
         await HttpContext.GetRequestDataAsync<ActivatedConsentSamplePut>());
       if (ret.GetType() == typeof(Error))
         Response.StatusCode = ((Error)ret).error.errorCode;
-      return true;
+      return ret;
     }
 
     [Route(HttpVerbs.Get, "/consent/{checkupId}/{consentSampleId}")]
@@ -653,7 +657,7 @@ namespace Alromex.Server.EmbedIO.Controller
       {
         Response.StatusCode = 500;
         LogService.Instance.Error(ex);
-        return ex;
+        return Error.Failure(500, "[DownloadFile] 로그를 확인해주세요.");
       }
     }
     #endregion

@@ -279,7 +279,11 @@ namespace Alromex.Server.EmbedIO.Controller
                     },
                     IsApproved = true
                 });
-                if (count < 0) return new ConsentAPI.Response.Error();
+                if (count < 0)
+                {
+                    Response.StatusCode = 500;
+                    return new ConsentAPI.Response.Error() { errorCode = 500 };
+                }
             }
 
             var data = TokenUtil.GetToken(ItemType.Consent, signInRequest.userId, signInRequest.deviceId);

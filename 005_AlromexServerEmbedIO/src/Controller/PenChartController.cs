@@ -773,7 +773,7 @@ namespace Alromex.Server.EmbedIO.Controller
             {
                 Response.StatusCode = 500;
                 LogService.Instance.Error(ex);
-                return ex;
+                return Error.Failure(500, "[DownloadFile] 로그를 확인해주세요.");
             }
         }
 
@@ -817,7 +817,7 @@ namespace Alromex.Server.EmbedIO.Controller
             {
                 Response.StatusCode = 500;
                 LogService.Instance.Error(ex);
-                return ex;
+                return Error.Failure(500, "[DownloadFile] 로그를 확인해주세요.");
             }
         }
 
@@ -852,6 +852,7 @@ namespace Alromex.Server.EmbedIO.Controller
             catch (Exception ex)
             {
                 Console.WriteLine(ex);
+                Response.StatusCode = 500;
                 return null;
             }
         }
@@ -946,10 +947,16 @@ namespace Alromex.Server.EmbedIO.Controller
         [Route(HttpVerbs.Get, "/document/{documentId}")]
         public async Task<object> DocumentViewer(int documentId)
         {
+            if (Response.StatusCode != 200)
+            {
+                return null;
+            }
+
             var path = (await _penChartWorkflow.GetDocumentPath(documentId)).ToString();
 
             if (!File.Exists(path))
             {
+                Response.StatusCode = 404;
                 return new APIs.Error()
                 {
                     error = new APIs.ErrorInfo()
@@ -971,7 +978,7 @@ namespace Alromex.Server.EmbedIO.Controller
                 HttpContext.Response.ContentType = contentType;
             }
 
-            using (Stream source = File.Open(path, FileMode.Open))
+            using (Stream source = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (var base64Stream = new CryptoStream(source, new ToBase64Transform(), CryptoStreamMode.Read))
             using (var responseStream = HttpContext.OpenResponseStream())
             {

@@ -10,7 +10,7 @@ public static class WebView2InstallHelper
 {
     private static bool IsInstallWebview2Runtime()
     {
-        var registryKey = Environment.Is64BitOperatingSystem
+        using var registryKey = Environment.Is64BitOperatingSystem
             ? RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64)
             .OpenSubKey(@"SOFTWARE\WOW6432Node\Microsoft\EdgeUpdate\Clients\{F3017226-FE2A-4295-8BDF-00C3A9A7E4C5}")
             ?? RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64)

@@ -74,8 +74,9 @@ namespace Alromex.Server.EmbedIO.View
                     if (File.Exists(realThumbnailFilePath))
                     {
                         using (var stream = new FileStream(realThumbnailFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+                        using (var image = Image.FromStream(stream))
                         {
-                            picThumbnail.Image = Image.FromStream(stream);
+                            picThumbnail.Image = new Bitmap(image);
                         }
                     }
                     else
@@ -114,8 +115,9 @@ namespace Alromex.Server.EmbedIO.View
             }
         }
         /// <summary>
-        /// Order is database row, then local cache, then storage. If a step throws, the later steps
-        /// are skipped and the card stays on screen.
+        /// Order is database row, then local cache, then storage. A cached copy that cannot be
+        /// deleted (open elsewhere) is left; if another step throws, the later steps are skipped and
+        /// the card stays on screen.
         /// </summary>
         private void btnRemove_Click(object sender, EventArgs e)
         {
@@ -135,8 +137,15 @@ namespace Alromex.Server.EmbedIO.View
                 var chartFilePath = CryptUtil.DecryptString(PenChartSampleDoc.FilePath);
                 var thumbnailFilePath = CryptUtil.DecryptString(PenChartSampleDoc.ThumbnailPath);
                 // Local
-                File.Delete(Path.Combine(GlobalConstants.Uris.FilesTmpPath, chartFilePath));
-                File.Delete(Path.Combine(GlobalConstants.Uris.FilesTmpPath, thumbnailFilePath));
+                try
+                {
+                    File.Delete(Path.Combine(GlobalConstants.Uris.FilesTmpPath, chartFilePath));
+                    File.Delete(Path.Combine(GlobalConstants.Uris.FilesTmpPath, thumbnailFilePath));
+                }
+                catch (IOException localEx)
+                {
+                    LogService.Instance.Error(localEx);
+                }
 
                 // UBRS
                 UBRSUtil.DeleteFile(Constants.UBRS.ServiceCodeMPenChart, chartFilePath);
