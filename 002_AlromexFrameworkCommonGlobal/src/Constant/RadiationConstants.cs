@@ -21,16 +21,16 @@ namespace Alromex.Framework.Common.Global.Constant
                 new RadiationClass("G41", "경추", "C-Spine"),
                 new RadiationClass("G52", "고관절", "Hip"),
                 new RadiationClass("G51", "골반", "Pelvis"),
-                new RadiationClass("G20", "관new RadiationClass(협)골", "Zygomatic"),
-                new RadiationClass("G95", "교익", "교익1매new RadiationClass(계)"),
-                new RadiationClass("G96", "교합", "교합1매new RadiationClass(계)"),
-                new RadiationClass("G94", "구강연조직new RadiationClass(1999-11-15변경)", "구강연조직new RadiationClass(1999-11-15변경)"),
+                new RadiationClass("G20", "관(협)골", "Zygomatic"),
+                new RadiationClass("G95", "교익", "교익1매(계)"),
+                new RadiationClass("G96", "교합", "교합1매(계)"),
+                new RadiationClass("G94", "구강연조직(1999-11-15변경)", "구강연조직(1999-11-15변경)"),
                 new RadiationClass("G35", "늑골", "Rib Series"),
                 new RadiationClass("G71", "대퇴골", "Femur"),
-                new RadiationClass("G11", "두부new RadiationClass(머리)", "Skull"),
-                new RadiationClass("G18", "목new RadiationClass(경부)", "Neck"),
-                new RadiationClass("G48", "미골new RadiationClass(1999-11-15변경)", "미골new RadiationClass(1999-11-15변경)"),
-                new RadiationClass("G26", "방광new RadiationClass(1999-11-15변경)", "방광new RadiationClass(1999-11-15변경)"),
+                new RadiationClass("G11", "두부(머리)", "Skull"),
+                new RadiationClass("G18", "목(경부)", "Neck"),
+                new RadiationClass("G48", "미골(1999-11-15변경)", "미골(1999-11-15변경)"),
+                new RadiationClass("G26", "방광(1999-11-15변경)", "방광(1999-11-15변경)"),
                 new RadiationClass("G24", "복부", "Abdomen"),
                 new RadiationClass("G12", "부비동", "PNS"),
                 new RadiationClass("G10", "비골", "Nasal Bone"),
@@ -39,7 +39,7 @@ namespace Alromex.Framework.Common.Global.Constant
                 new RadiationClass("G17", "터키안", "터키안"),
                 new RadiationClass("G55", "소아전신", "소아전신"),
                 new RadiationClass("G31", "쇄골", "Clavicle"),
-                new RadiationClass("G65", "수골new RadiationClass(수부)", "Hand"),
+                new RadiationClass("G65", "수골(수부)", "Hand"),
                 new RadiationClass("G64", "수관절", "Wrist"),
                 new RadiationClass("G66", "수근골", "Carpale"),
                 new RadiationClass("G81", "수지골", "Finger"),
@@ -47,7 +47,7 @@ namespace Alromex.Framework.Common.Global.Constant
                 new RadiationClass("G77", "슬개골", "Patella"),
                 new RadiationClass("G72", "슬관절", "Knee"),
                 new RadiationClass("G25", "신장단순촬영", "Kidney"),
-                new RadiationClass("G93", "악골new RadiationClass(1999-11-15변경)", "악골new RadiationClass(1999-11-15변경)"),
+                new RadiationClass("G93", "악골(1999-11-15변경)", "악골(1999-11-15변경)"),
                 new RadiationClass("G16", "측두하악관절", "측두하악관절"),
                 new RadiationClass("G15", "시신경공", "시신경공"),
                 new RadiationClass("G05", "안와[이중노출]", "안와[이중노출]"),
@@ -67,22 +67,22 @@ namespace Alromex.Framework.Common.Global.Constant
                 new RadiationClass("G47", "천골미골", "Sacrum"),
                 new RadiationClass("G50", "천장골관절", "S.I.Joint"),
                 new RadiationClass("G91", "치근단", "치근단"),
-                new RadiationClass("G92", "치주조직new RadiationClass(1999-11-15변경)", "치주조직new RadiationClass(1999-11-15변경)"),
+                new RadiationClass("G92", "치주조직(1999-11-15변경)", "치주조직(1999-11-15변경)"),
                 new RadiationClass("G97", "파노라마 일반", "파노라마 일반"),
-                new RadiationClass("G9761", "파노라마 특수new RadiationClass(악관절, 악골절)", "파노라마 특수new RadiationClass(악관절,악골절)"),
+                new RadiationClass("G9761", "파노라마 특수(악관절, 악골절)", "파노라마 특수(악관절,악골절)"),
                 new RadiationClass("G23", "흉부폐첨", "Apicogram"),
                 new RadiationClass("G14", "하악골", "Mandibula"),
-                new RadiationClass("G56", "하지", "하지1매new RadiationClass(계)"),
+                new RadiationClass("G56", "하지", "하지1매(계)"),
                 new RadiationClass("G73", "하퇴골", "Tibia"),
                 new RadiationClass("G44", "흉.요추", "T-L Spine"),
                 new RadiationClass("G34", "흉골", "Sternum"),
                 new RadiationClass("G21", "흉부", "흉부[직접]1매"),
-                new RadiationClass("G22", "흉부간접new RadiationClass(2008-01-01삭제)", "Chestnew RadiationClass(Indirect)"),
+                new RadiationClass("G22", "흉부간접(2008-01-01삭제)", "Chest(Indirect)"),
                 new RadiationClass("G40", "흉쇄관절", "Sternoclavicular Joint"),
                 new RadiationClass("G43", "흉추", "T-Spine"),
-                new RadiationClass("G0051", "특수개별화단층촬영[1건당]new RadiationClass(2001-01-01변경)", "특수개별화단층촬영new RadiationClass([1건당]new RadiationClass(2001-01-01변경)"),
-                new RadiationClass("G9801", "두부규격촬영new RadiationClass(2001-01-01변경)", "두부규격촬영new RadiationClass(2001-01-01변경)"),
-                new RadiationClass("G9901", "측두하악관절규격촬영new RadiationClass(2001-01-01변경)", "측두하악관절규격촬영new RadiationClass(2001-01-01변경)"),
+                new RadiationClass("G0051", "특수개별화단층촬영[1건당](2001-01-01변경)", "특수개별화단층촬영[1건당](2001-01-01변경)"),
+                new RadiationClass("G9801", "두부규격촬영(2001-01-01변경)", "두부규격촬영(2001-01-01변경)"),
+                new RadiationClass("G9901", "측두하악관절규격촬영(2001-01-01변경)", "측두하악관절규격촬영(2001-01-01변경)"),
             };
         }
 
@@ -94,13 +94,10 @@ namespace Alromex.Framework.Common.Global.Constant
         {
             /// <summary>
             /// Codes here are five characters long, HA followed by three digits, and each appears
-            /// once. Both HA105 and HA109 carry the English name Myelography Cervical, and HA131
-            /// carries Myelography Whole Spine although its Korean name differs, so English names
-            /// cannot be used to tell these entries apart or to look a code up. HA741 has a Korean
-            /// name that repeats the femoral artery wording while its English name says venography.
-            /// Order follows the grouping by exam family rather than strict numeric code order, so
-            /// the CT entries HA441 through HA489 come before HA451 and HA401. Some English names
-            /// mix in Korean text, so an English-only display can still show Korean characters.
+            /// once. Order follows the grouping by exam family rather than strict numeric code
+            /// order, so the CT entries HA441 through HA489 come before HA451 and HA401. Some
+            /// English names mix in Korean text, so an English-only display can still show Korean
+            /// characters.
             /// </summary>
             public static readonly IEnumerable<RadiationClass> ComplexCodeList = new List<RadiationClass>()
             {
@@ -129,8 +126,8 @@ namespace Alromex.Framework.Common.Global.Constant
                 new RadiationClass("HA106", "척수강조영(흉추)", "Myelography Thoracic"),
                 new RadiationClass("HA107", "척수강조영(요추)", "Myelography Lumbar"),
                 new RadiationClass("HA108", "척수강조영[두 부위를 동시한 경우(경추와흉추,흉추와요추)]", "Myelography 동시촬영"),
-                new RadiationClass("HA109", "척수강조영(전척수강)", "Myelography Cervical"),
-                new RadiationClass("HA131", "경정맥신우조영촬영", "Myelography Whole Spine"),
+                new RadiationClass("HA109", "척수강조영(전척수강)", "Myelography Whole Spine"),
+                new RadiationClass("HA131", "경정맥신우조영촬영", "Intravenous Pyelography"),
                 new RadiationClass("HA132", "역행성 신우조영(편측)", "Retrograde Pyelography(Unilateral)"),
                 new RadiationClass("HA133", "역행성 신우조영(양측)", "Retrograde Pyelography(Bilateral)"),
                 new RadiationClass("HA134", "하행성 신우조영", "Antegrade Pyelography"),
@@ -238,7 +235,7 @@ namespace Alromex.Framework.Common.Global.Constant
                 new RadiationClass("HA729", "복부및골반정맥조영-장골정맥", "Abdomen and Pelvis-Pelvic Venography"),
                 new RadiationClass("HA731", "상지-상행적상지정맥", "Upper Extremity-Ascending Arm Venography"),
                 new RadiationClass("HA732", "상지-하행적하지정맥", "Upper Extremity-Desending Arm Venography"),
-                new RadiationClass("HA741", "하지-대퇴동맥", "Lower Extremity-Femoral Venography"),
+                new RadiationClass("HA741", "하지-대퇴정맥", "Lower Extremity-Femoral Venography"),
                 new RadiationClass("HA742", "하지-상행적하지정맥", "Lower Extremity-Ascending Leg Venography"),
                 new RadiationClass("HA743", "하지-하행적하지정맥", "Lower Extremity-Descending Leg Venography"),
                 new RadiationClass("HA761", "임파선조영-내유림프관조영촬영", "Lymphangiography-Internal Mammary Lymphangiography"),

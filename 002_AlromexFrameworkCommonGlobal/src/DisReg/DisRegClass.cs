@@ -118,8 +118,8 @@ namespace Alromex.Framework.Common.Global.DisReg
             IEnumerable <String> lst = registeredDiseaseData.Split('|');
             _diseaseList = lst.ToList();
 
-            // Parsers add to HSickCur and IncureSick.Disease rather than replacing them, so
-            // calling GetData again on the same instance accumulates entries.
+            // GetHSick and GetIncureSick replace HSickCur's entries and IncureSick.Disease, so
+            // calling GetData again on the same instance keeps no entries of the earlier call.
             GetHSick();
             GetRDis();
             GetDb();
@@ -142,14 +142,15 @@ namespace Alromex.Framework.Common.Global.DisReg
         {
             string strFlags = @"";
 
-            // Each character is the "0"/"1" of one section. The order here must match the Flag
-            // positions the parsers read and the field order in GetDataSet. Only the first HSick
-            // record decides this digit.
-            strFlags += Convert.ToInt32(this.HSickCur.Count > 0 && this.HSickCur[0].IsData);
+            // Each character is the "0"/"1" of one section, except that the second grade and
+            // diabetes digits carry the grade and type the parsers read from them. The order here
+            // must match the Flag positions the parsers read and the field order in GetDataSet.
+            // Any HSick record with data sets this digit.
+            strFlags += Convert.ToInt32(this.HSickCur.Any(item => item.IsData));
             strFlags += Convert.ToInt32(this.IncureSick.IsData);
-            strFlags += Convert.ToInt32(this.SecondGrade.IsData);
+            strFlags += this.SecondGrade.IsData && this.SecondGrade.Division > 1 ? this.SecondGrade.Division : Convert.ToInt32(this.SecondGrade.IsData);
             strFlags += Convert.ToInt32(this.RDisCur.IsData);
-            strFlags += Convert.ToInt32(this.DbCur.IsData);
+            strFlags += this.DbCur.IsData && this.DbCur.Division == 당뇨병등급.제2형 ? 2 : Convert.ToInt32(this.DbCur.IsData);
             // Ostomy, pregnant, latent tuberculosis and hard-pregnancy share the Etc record but
             // each has its own flag position, so they are written separately.
             strFlags += Convert.ToInt32(this.Etc.IsOstomy);
@@ -290,7 +291,7 @@ namespace Alromex.Framework.Common.Global.DisReg
                 return strResult;
             }
             // Only the date is written. The diabetes type travels in the flag digit, which
-            // GetFlags emits only as "0" or "1".
+            // GetFlags emits.
             strResult = strResult.PadLeft(Constants.DisReg.Db.TotalLength);
             string registeredDate = this.DbCur.RegisteredDate.ToString("yyyyMMdd");
             strResult = strResult.ReplaceAt(Constants.DisReg.Db.RegisteredDate.StartIndex, Constants.DisReg.Db.RegisteredDate.Length, registeredDate);
@@ -454,8 +455,8 @@ namespace Alromex.Framework.Common.Global.DisReg
                 return strResult;
             }
 
-            // The grade number is not written here. GetFlags emits only "0" or "1" for this
-            // section.
+            // The grade number is not written here. GetFlags emits it as this section's flag
+            // digit.
             strResult = strResult.PadLeft(Constants.DisReg.SecondGrade.TotalLength);
             strResult = strResult.ReplaceAt(Constants.DisReg.SecondGrade.SpecificCode.StartIndex, Constants.DisReg.SecondGrade.SpecificCode.Length, this.SecondGrade.SpecificCode.PadRight(Constants.DisReg.SecondGrade.SpecificCode.Length));
 
@@ -532,6 +533,8 @@ namespace Alromex.Framework.Common.Global.DisReg
             {
                 return;
             }
+
+            this.HSickCur.Clear();
 
             // An empty field adds no records at all, not even an IsData false one.
             if (_diseaseList[intFlag].IsNullOrEmpty())
@@ -889,9 +892,9 @@ namespace Alromex.Framework.Common.Global.DisReg
             // Convert.ToInt32 throw FormatException.
             this.SecondGrade.Division = Convert.ToInt32(_flag.Substring(Constants.DisReg.SecondGrade.Flag, 1));
 
-            // The field is trimmed before slicing, so its slot offsets count from the first
-            // non-space character. A field with leading spaces would shift every slot.
-            string strTemp = _diseaseList[intFlag].Trim();
+            // Only trailing spaces are trimmed, so a field of spaces is skipped and the slot
+            // offsets still count from the field's first character, blank code slot included.
+            string strTemp = _diseaseList[intFlag].TrimEnd();
             if (strTemp.IsNullOrEmpty())
             {
                 return;
@@ -930,14 +933,14 @@ namespace Alromex.Framework.Common.Global.DisReg
             this.IncureSick.EndDate = DateTime.ParseExact(registeredDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
 
             // Always five entries, blank ones included, so GetIncureSickSet can index Disease[0]
-            // through Disease[4]. AddRange appends to whatever the list already holds.
+            // through Disease[4]. They replace whatever the list held before.
             var newLines = new List<string>();
             newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease1.StartIndex, Constants.DisReg.IncureSick.Disease1.Length).Trim());
             newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease2.StartIndex, Constants.DisReg.IncureSick.Disease2.Length).Trim());
             newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease3.StartIndex, Constants.DisReg.IncureSick.Disease3.Length).Trim());
             newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease4.StartIndex, Constants.DisReg.IncureSick.Disease4.Length).Trim());
             newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease5.StartIndex, Constants.DisReg.IncureSick.Disease5.Length).Trim());
-            this.IncureSick.Disease.AddRange(newLines);            
+            this.IncureSick.Disease = newLines;
         }
         #endregion
     }

@@ -100,7 +100,7 @@ namespace Alromex.Framework.Common.Global.Util
                             {
                                 break;
                             }
-                            var split = Regex.Split(line, @"\s+");
+                            var split = new Regex(@"\s+").Split(line, Constants.UpdateServerInfo.FtpInfoSplitLength);
 
                             //파일, 폴더만 저장하고 빈칸(split.Length = 4)인 경우는 생략함
                             //파일과 폴더는 FTP형식을 위해 4개의 인수를 받아온다. 

@@ -238,7 +238,7 @@ namespace Alromex.Framework.Common.Global.Util {
         }
 
         public static string GetExternalIpAddress() {
-            var client        = new WebClient();
+            using var client  = new WebClient();
             // Makes a blocking HTTP call to a public service; it throws WebException when there is
             // no network.
             var ipAddress     = client.DownloadString("http://ipinfo.io/ip");

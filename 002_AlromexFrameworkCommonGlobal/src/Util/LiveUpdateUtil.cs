@@ -14,7 +14,7 @@ namespace Alromex.Framework.Common.Global.Util
 		{
             //업데이트 할 커스텀 프로그램 경로
             var subKey = Environment.Is64BitOperatingSystem ? Constant.Constants.LiveUpdate.Registry.LiveServiceX64AlromexServer : Constant.Constants.LiveUpdate.Registry.LiveServiceX32AlromexServer;
-			var key = Registry.LocalMachine.OpenSubKey(subKey, true);
+			using var key = Registry.LocalMachine.OpenSubKey(subKey, true);
             if (key == null)
             {
                 return;
@@ -62,7 +62,8 @@ namespace Alromex.Framework.Common.Global.Util
         public static void WriteUsageInformation(UsageInformationTypes usageInformation, string value = "")
         {
             var subKey = Environment.Is64BitOperatingSystem ? Constant.Constants.LiveUpdate.Registry.LiveServiceX64 : Constant.Constants.LiveUpdate.Registry.LiveServiceX32;
-            var key = Registry.LocalMachine.CreateSubKey(subKey)?.CreateSubKey(Constant.Constants.LiveUpdate.Names.Custom + "\\" + Constant.Constants.LiveUpdate.AssemblyNames.AlromexServer);
+            using var parentKey = Registry.LocalMachine.CreateSubKey(subKey);
+            using var key = parentKey?.CreateSubKey(Constant.Constants.LiveUpdate.Names.Custom + "\\" + Constant.Constants.LiveUpdate.AssemblyNames.AlromexServer);
             if (key == null)
             {
                 LogService.Instance.Error(Constant.Constants.Messages.CantOpenSubKeyInRegistry ?? "");
@@ -82,7 +83,7 @@ namespace Alromex.Framework.Common.Global.Util
         {
             var registryKey = Environment.Is64BitOperatingSystem ? Constant.Constants.LiveUpdate.Registry.LiveServiceX64 : Constant.Constants.LiveUpdate.Registry.LiveServiceX32;
             var subKey = registryKey + "\\" + Constant.Constants.LiveUpdate.Names.Custom + "\\" + Constant.Constants.LiveUpdate.AssemblyNames.AlromexServer;
-            var key = Registry.LocalMachine.OpenSubKey(subKey, true);
+            using var key = Registry.LocalMachine.OpenSubKey(subKey, true);
             if (key == null)
             {
                 return;

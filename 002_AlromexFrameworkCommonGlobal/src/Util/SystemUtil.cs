@@ -67,9 +67,8 @@ namespace Alromex.Framework.Common.Global.Util {
                     // Windows 95
                     return "95";
 
-                // Revision is an int, so its string form never equals "2222A" and this case never
-                // matches.
-                case 10 when version.Revision.ToString() == "2222A":
+                // Second Edition is build 2222 (4.10.2222A).
+                case 10 when version.Build == 2222:
                     // Windows 98 Second Edition
                     return "98SE";
 
@@ -145,7 +144,8 @@ namespace Alromex.Framework.Common.Global.Util {
 
         public static string GetProcessorInfo() {
             var sb = new StringBuilder(string.Empty);
-            foreach (var managementBaseObject in GetDeviceInfo("Win32_Processor"))
+            using var devices = GetDeviceInfo("Win32_Processor");
+            foreach (var managementBaseObject in devices)
             {
                 var obj = managementBaseObject;
                 sb.Append("CPU: " + ((ManagementObject)obj).Properties["Name"].Value);
@@ -156,7 +156,8 @@ namespace Alromex.Framework.Common.Global.Util {
 
         public static string GetMemorySize() {
             var sb = new StringBuilder(string.Empty);
-            foreach (var managementBaseObject in GetDeviceInfo("Win32_ComputerSystem"))
+            using var devices = GetDeviceInfo("Win32_ComputerSystem");
+            foreach (var managementBaseObject in devices)
             {
                 var collection = (ManagementObject)managementBaseObject;
                 // Converts bytes to MB rounded to a whole number, e.g. 17179869184 becomes
@@ -191,18 +192,18 @@ namespace Alromex.Framework.Common.Global.Util {
         }
 
         private static float GetScreenScalingFactor() {
-            // The Graphics object and HDC obtained here are never released.
-            var g  = Graphics.FromHwnd(IntPtr.Zero);
+            using var g  = Graphics.FromHwnd(IntPtr.Zero);
             var desktop  = g.GetHdc();
             var logicalScreenHeight   = WinAPI.Win32.GetDeviceCaps(desktop, (int) DeviceCap.VERTRES);
             var physicalScreenHeight = WinAPI.Win32.GetDeviceCaps(desktop, (int) DeviceCap.DESKTOPVERTRES);
+            g.ReleaseHdc(desktop);
 
             // Physical height divided by logical height, e.g. 1080 / 864 = 1.25 at 125% scaling.
             return (float) physicalScreenHeight/ logicalScreenHeight;
         }
 
         private static ManagementObjectCollection GetDeviceInfo(string info) {
-            var searcher = new ManagementClass(info);
+            using var searcher = new ManagementClass(info);
             var items = searcher.GetInstances();
 
             return items;

@@ -28,8 +28,8 @@ namespace Alromex.Framework.Common.AOP
 
         /// <summary>
         /// The error path returns the exception inside a ReturnMessage, so the caller sees it
-        /// rethrown. Reflection wraps a target's exception in TargetInvocationException, and that
-        /// wrapper is what gets logged and returned.
+        /// rethrown. Reflection wraps a target's exception in TargetInvocationException; the
+        /// target's own exception is what gets logged and returned.
         /// </summary>
         public override IMessage Invoke(IMessage msg)
         {
@@ -39,16 +39,18 @@ namespace Alromex.Framework.Common.AOP
             Log($"Before Executing '{methodCall?.MethodName}' in {methodInfo?.DeclaringType?.FullName}");
             try
             {
-                // Only the input arguments are passed to the target.
-                var result = methodInfo?.Invoke(_decorated, methodCall.InArgs);
+                // Every argument is passed to the target, which fills in the ref and out ones.
+                var args = methodCall.Args;
+                var result = methodInfo?.Invoke(_decorated, args);
                 Log($"After Executing '{methodCall?.MethodName}' in {methodInfo?.DeclaringType?.FullName}");
-                // The ReturnMessage carries no out arguments (null with a count of 0) and passes
-                // back the caller's LogicalCallContext.
-                return new ReturnMessage(result, null, 0,
+                // The ReturnMessage carries the arguments back, so the caller gets its ref and out
+                // values, and passes back the caller's LogicalCallContext.
+                return new ReturnMessage(result, args, args.Length,
                     methodCall?.LogicalCallContext, methodCall);
             }
-            catch (Exception ex)
+            catch (Exception caught)
             {
+                var ex = caught is System.Reflection.TargetInvocationException && caught.InnerException != null ? caught.InnerException : caught;
                 Log(string.Format("Exception {0} Executing '{1}' in {2}", ex, methodCall?.MethodName, methodInfo?.DeclaringType?.FullName));
                 return new ReturnMessage(ex, methodCall);
             }
