@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts a private PostgreSQL 15 cluster for the Alromex server and its tests, and makes sure the
-# database `alromex` exists with the schema of 004_AlromexFrameworkDaoDapperReposit/sql/schema.sql.
+# database `alromex` exists with the schema of Alromex.Framework.Dao.Dapper/sql/schema.sql.
 #
 #   scripts/db-start.sh            start the cluster (if down), create + load the database if missing
 #   scripts/db-start.sh --reset    same, but drop and recreate the database first
@@ -23,7 +23,7 @@ PG_SOCK="$PG_ROOT/run"
 PG_LOG="$PG_ROOT/postgresql.log"
 
 SCRIPT_DIR="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
-SCHEMA="$SCRIPT_DIR/../004_AlromexFrameworkDaoDapperReposit/sql/schema.sql"
+SCHEMA="$SCRIPT_DIR/../Alromex.Framework.Dao.Dapper/sql/schema.sql"
 
 die() { echo "db-start: $*" >&2; exit 1; }
 

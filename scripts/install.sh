@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Installs on a fresh Debian 12 machine what the build, the tests and the program need:
 # Mono (to run the net48 program and tests), libgdiplus (Windows Forms drawing), Xvfb (a display),
-# Hangul fonts, PostgreSQL 15 (the EMR database) and gcc (builds the Shcore stand-in into 005's output).
+# Hangul fonts, PostgreSQL 15 (the EMR database) and gcc (builds the Shcore stand-in into the program's output).
 # The dotnet SDK is expected on PATH.
 set -euo pipefail
 packages=(mono-complete libgdiplus xvfb xauth fonts-nanum postgresql-15 curl openssl gcc)

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Starts the Alromex server program (005, Alromex.Server.EmbedIO.exe) on this machine:
-# the database (scripts/db-start.sh), a build of 005, then the program under Mono.
+# Starts the Alromex server program (Alromex.Server.EmbedIO.exe) on this machine:
+# the database (scripts/db-start.sh), a build of Alromex.Server.EmbedIO, then the program under Mono.
 #
 #   scripts/start.sh               start the database, build, run
 #   scripts/start.sh --no-build    run the last build
@@ -16,8 +16,8 @@ set -euo pipefail
 
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 CONFIGURATION="${ALROMEX_CONFIGURATION:-Debug}"
-PROJECT="$ROOT/005_AlromexServerEmbedIO/AlromexServerEmbedIO.csproj"
-OUT="$ROOT/005_AlromexServerEmbedIO/bin/$CONFIGURATION"
+PROJECT="$ROOT/Alromex.Server.EmbedIO/Alromex.Server.EmbedIO.csproj"
+OUT="$ROOT/Alromex.Server.EmbedIO/bin/$CONFIGURATION"
 EXE=Alromex.Server.EmbedIO.exe
 
 die() { echo "start: $*" >&2; exit 1; }

@@ -1,7 +1,7 @@
 /*
  * Stand-in for Shcore.dll (Windows' DPI-awareness library), which Program.Main calls through
- * [DllImport("Shcore.dll")] before any window is created. Built by 005's project into the output as
- * libShcore.so; 005's App.config maps Shcore.dll to it for Mono. X11 has no per-process DPI mode to
+ * [DllImport("Shcore.dll")] before any window is created. Built by Alromex.Server.EmbedIO's project into the output as
+ * libShcore.so; its App.config maps Shcore.dll to it for Mono. X11 has no per-process DPI mode to
  * set, so the call changes nothing and reports S_OK.
  */
 

@@ -37,7 +37,7 @@ namespace Alromex.Tests
                 repository = repository.Parent;
             }
             Folder = Path.Combine(Path.GetTempPath(), TestDatabase.Unique("server"));
-            Copy(Path.Combine(repository.FullName, "005_AlromexServerEmbedIO", "bin", "Debug"), Folder);
+            Copy(Path.Combine(repository.FullName, "Alromex.Server.EmbedIO", "bin", "Debug"), Folder);
             Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Key"), Path.Combine(Folder, "Resources", "Key"));
 
             var config = Path.Combine(Folder, "Alromex.Server.EmbedIO.exe.config");

@@ -3,7 +3,7 @@
 -- Loaded by scripts/db-start.sh into a fresh database (`alromex`); it can also be loaded again into
 -- an existing one (every statement is CREATE ... IF NOT EXISTS / CREATE OR REPLACE).
 --
--- What it supplies for the DAOs in 004_AlromexFrameworkDaoDapperReposit (their SQL is written for
+-- What it supplies for the DAOs in Alromex.Framework.Dao.Dapper (their SQL is written for
 -- SQL Anywhere and is not changed; where a DAO branches on ConnectionStringFactory.UsingPostgreSql the
 -- PostgreSQL branch is what runs):
 --   * schema `dba` (the SQL Anywhere owner), holding every table, and the database search_path
