@@ -49,42 +49,30 @@ namespace Alromex.Crypto
         /// <param name="plainText">평문</param>
         public static String CryptoEncryptAes256(String key, String vector, String plainText)
         {
-            String reMsg = plainText;
+            byte[] arrByte;
+            byte[] arrPlainText = System.Text.Encoding.UTF8.GetBytes(plainText);
+            RijndaelManaged oRjMng = new RijndaelManaged();
+            oRjMng.KeySize = 256;
+            oRjMng.BlockSize = 128;
+            oRjMng.Mode = CipherMode.CBC;
+            oRjMng.Padding = PaddingMode.PKCS7;
+            oRjMng.Key = Encoding.UTF8.GetBytes(key);
+            oRjMng.IV = Encoding.UTF8.GetBytes(vector);
 
-            try
+            ICryptoTransform encryptor = oRjMng.CreateEncryptor(oRjMng.Key, oRjMng.IV);
+            using (MemoryStream oMemoryStream = new MemoryStream())
             {
-                byte[] arrByte;
-                byte[] arrPlainText = System.Text.Encoding.UTF8.GetBytes(plainText);
-                RijndaelManaged oRjMng = new RijndaelManaged();
-                oRjMng.KeySize = 256;
-                oRjMng.BlockSize = 128;
-                oRjMng.Mode = CipherMode.CBC;
-                oRjMng.Padding = PaddingMode.PKCS7;
-                oRjMng.Key = Encoding.UTF8.GetBytes(key);
-                oRjMng.IV = Encoding.UTF8.GetBytes(vector);
-
-                ICryptoTransform encryptor = oRjMng.CreateEncryptor(oRjMng.Key, oRjMng.IV);
-                using (MemoryStream oMemoryStream = new MemoryStream())
+                using (CryptoStream oCryptStream = new CryptoStream(oMemoryStream, encryptor, CryptoStreamMode.Write))
                 {
-                    using (CryptoStream oCryptStream = new CryptoStream(oMemoryStream, encryptor, CryptoStreamMode.Write))
-                    {
-                        oCryptStream.Write(arrPlainText, 0, arrPlainText.Length);
-                        oCryptStream.FlushFinalBlock();
-                        oCryptStream.Close();
-                    }
-                    arrByte = oMemoryStream.ToArray();
-                    oMemoryStream.Close();
+                    oCryptStream.Write(arrPlainText, 0, arrPlainText.Length);
+                    oCryptStream.FlushFinalBlock();
+                    oCryptStream.Close();
                 }
-
-                reMsg = System.Convert.ToBase64String(arrByte);
-                return reMsg;
-            }
-            catch (Exception ex)
-            {
-                throw;
+                arrByte = oMemoryStream.ToArray();
+                oMemoryStream.Close();
             }
 
-            return reMsg;
+            return System.Convert.ToBase64String(arrByte);
         }
 
         /// <param name="key">Key : 32 자리</param>
