@@ -137,8 +137,7 @@ namespace Alromex.Framework.Common.Global.Util {
                                          var checkValue = c ? 1 : 0;
                                          // Each true argument sets bit i, so (true, false, true)
                                          // gives 1 + 4 = 5.
-                                         var result = checkValue << i;
-                                         return result;
+                                         return checkValue << i;
                                      }).Sum();
         }
 
@@ -258,14 +257,14 @@ namespace Alromex.Framework.Common.Global.Util {
             if (source == null)
                 return 1;
 
-            var currentVersion = target.Split(separator).ToList();
-            var targetVersion  = source.Split(separator).ToList();
-            var maxLength      = Math.Max(currentVersion.Count, targetVersion.Count);
+            var targetParts = target.Split(separator).ToList();
+            var sourceParts = source.Split(separator).ToList();
+            var maxLength   = Math.Max(targetParts.Count, sourceParts.Count);
             for (var i = 0; i < maxLength; i++) {
                 // Missing or empty parts count as 0, so "1.2" equals "1.2.0" and "1..3" equals
                 // "1.0.3".
-                var left  = currentVersion.ElementAtOrDefault(i) == string.Empty ? "0" : currentVersion.ElementAtOrDefault(i);
-                var right = targetVersion.ElementAtOrDefault(i)  == string.Empty ? "0" : targetVersion.ElementAtOrDefault(i);
+                var left  = targetParts.ElementAtOrDefault(i) == string.Empty ? "0" : targetParts.ElementAtOrDefault(i);
+                var right = sourceParts.ElementAtOrDefault(i) == string.Empty ? "0" : sourceParts.ElementAtOrDefault(i);
                 // The result is the difference of the first unequal part, not just -1 or 1; "1.10"
                 // against "1.9" gives 1.
                 var value = Convert.ToInt32(left) - Convert.ToInt32(right);
@@ -324,9 +323,7 @@ namespace Alromex.Framework.Common.Global.Util {
         public static T CreateProxyObject<T>(T instance) {
             // Calls on the returned object go through TraceProxy, so T has to be an interface or a
             // MarshalByRefObject for the cast to succeed.
-            T newInstance =   (T) new AOP.TraceProxy<T>(instance).GetTransparentProxy();
-
-            return newInstance;
+            return (T) new AOP.TraceProxy<T>(instance).GetTransparentProxy();
         }
 
         /// <summary>
