@@ -17,14 +17,12 @@ namespace Alromex.Framework.Common.Global.Util {
         public static string GetIpAddress() {
             // Returns null when the host has no IPv4 address, and the first one when it has
             // several.
-            var ip = Dns.GetHostEntry(Dns.GetHostName()).AddressList.FirstOrDefault(x => x.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)?.ToString();
-            return ip;
+            return Dns.GetHostEntry(Dns.GetHostName()).AddressList.FirstOrDefault(x => x.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)?.ToString();
         }
 
         public static List<IPAddress> GetIpAddresses() {
-            List<IPAddress> ipAddresslist = Dns.GetHostEntry(Dns.GetHostName()).AddressList
-                                               .Where(x => x.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork).ToList();
-            return ipAddresslist;
+            return Dns.GetHostEntry(Dns.GetHostName()).AddressList
+                      .Where(x => x.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork).ToList();
         }
 
         public static string GetMachineName() {
@@ -137,9 +135,7 @@ namespace Alromex.Framework.Common.Global.Util {
         }
 
         public static List<string> GetDriveInfos() {
-            var driveInfos = new List<string>();
-
-            return driveInfos;
+            return new List<string>();
         }
 
         public static string GetProcessorInfo() {
@@ -147,8 +143,7 @@ namespace Alromex.Framework.Common.Global.Util {
             using var devices = GetDeviceInfo("Win32_Processor");
             foreach (var managementBaseObject in devices)
             {
-                var obj = managementBaseObject;
-                sb.Append("CPU: " + ((ManagementObject)obj).Properties["Name"].Value);
+                sb.Append("CPU: " + ((ManagementObject)managementBaseObject).Properties["Name"].Value);
             }
 
             return sb.ToString();
@@ -159,10 +154,10 @@ namespace Alromex.Framework.Common.Global.Util {
             using var devices = GetDeviceInfo("Win32_ComputerSystem");
             foreach (var managementBaseObject in devices)
             {
-                var collection = (ManagementObject)managementBaseObject;
+                var computerSystem = (ManagementObject)managementBaseObject;
                 // Converts bytes to MB rounded to a whole number, e.g. 17179869184 becomes
                 // 16384MB.
-                sb.Append("Memory: " + CalculateSize(Convert.ToDouble(collection.Properties["TotalPhysicalMemory"].Value), Enums.SizeType.MByte) + "MB");
+                sb.Append("Memory: " + CalculateSize(Convert.ToDouble(computerSystem.Properties["TotalPhysicalMemory"].Value), Enums.SizeType.MByte) + "MB");
             }
 
             return sb.ToString();
@@ -204,9 +199,7 @@ namespace Alromex.Framework.Common.Global.Util {
 
         private static ManagementObjectCollection GetDeviceInfo(string info) {
             using var searcher = new ManagementClass(info);
-            var items = searcher.GetInstances();
-
-            return items;
+            return searcher.GetInstances();
         }
 
         private static double CalculateSize(double memorySize, Enums.SizeType type = Enums.SizeType.GByte) {
