@@ -120,7 +120,7 @@ namespace Alromex.Framework.Common.Global.Util
 						continue;
 
 					//int 값 비교
-					if (Convert.ToInt32((T)field.GetValue(null)).ToString() == value)
+					if (Convert.ToInt32(field.GetValue(null)).ToString() == value)
 					{
 						return (T)field.GetValue(null);
 					}

@@ -16,12 +16,12 @@ namespace Alromex.Framework.Common.Global.Util
 		public static byte[] GetFileBinary(string filePathName)
 		{
 			FileInfo fileInfo = new FileInfo(filePathName);
-			byte[] byImage = new byte[fileInfo.Length];
+			byte[] fileBytes = new byte[fileInfo.Length];
 			using (FileStream fs = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read))
 			{
-				fs.Read(byImage, 0, byImage.Length);
+				fs.Read(fileBytes, 0, fileBytes.Length);
 			}
-			return byImage;
+			return fileBytes;
 		}
 
 		public static string GetBase64String(string filePathName)
@@ -74,9 +74,7 @@ namespace Alromex.Framework.Common.Global.Util
             }
 
             //결과 
-            var response = request.GetResponse() as FtpWebResponse;
-
-            return response;
+            return request.GetResponse() as FtpWebResponse;
 
         }
         #endregion

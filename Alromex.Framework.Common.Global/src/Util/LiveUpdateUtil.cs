@@ -21,9 +21,9 @@ namespace Alromex.Framework.Common.Global.Util
             }
 
             //업데이터가 복사되었는지 확인하여, 이전에 아직 덮어쓰기 못한 Update_.exe가 있다면, 덮어쓰기해줌.
-            var sourceSubKey = key.GetValue(Constant.Constants.LiveUpdate.Names.InstallPath);
-			var pTempExistUpdater = Path.Combine(Convert.ToString(sourceSubKey), Constant.Constants.LiveUpdate.AssemblyNames.Updater + "_.exe");
-			var pExistUpdater = Path.Combine(Convert.ToString(sourceSubKey), Constant.Constants.LiveUpdate.AssemblyNames.Updater + ".exe");
+            var installPath = key.GetValue(Constant.Constants.LiveUpdate.Names.InstallPath);
+			var pTempExistUpdater = Path.Combine(Convert.ToString(installPath), Constant.Constants.LiveUpdate.AssemblyNames.Updater + "_.exe");
+			var pExistUpdater = Path.Combine(Convert.ToString(installPath), Constant.Constants.LiveUpdate.AssemblyNames.Updater + ".exe");
 			if (!File.Exists(pTempExistUpdater))
 			{
 				return;
