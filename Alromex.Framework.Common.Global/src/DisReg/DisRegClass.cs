@@ -115,8 +115,7 @@ namespace Alromex.Framework.Common.Global.DisReg
             // The index of the '|' field equals the flag position of its section. A data block
             // with fewer fields than the flag string reaches makes the list lookup throw
             // ArgumentOutOfRangeException.
-            IEnumerable <String> lst = registeredDiseaseData.Split('|');
-            _diseaseList = lst.ToList();
+            _diseaseList = registeredDiseaseData.Split('|').ToList();
 
             // GetHSick and GetIncureSick replace HSickCur's entries and IncureSick.Disease, so
             // calling GetData again on the same instance keeps no entries of the earlier call.
@@ -354,15 +353,15 @@ namespace Alromex.Framework.Common.Global.DisReg
             string endDate = this.DementiaMainCur.EndDate.ToString("yyyyMMdd");
             strResult = strResult.ReplaceAt(Constants.DisReg.DementiaMain.EndDate.StartIndex, Constants.DisReg.DementiaMain.EndDate.Length, endDate);
 
-            // DateTime(1, 1, 1) is the default, meaning no date was parsed. Such a date is left as
+            // DateTime.MinValue is the default, meaning no date was parsed. Such a date is left as
             // blanks instead of being written as "00010101".
-            if (this.DementiaMainCur.YearStartDay != new DateTime(1, 1, 1))
+            if (this.DementiaMainCur.YearStartDay != DateTime.MinValue)
             {
                 string yearStartDay = this.DementiaMainCur.YearStartDay.ToString("yyyyMMdd");
                 strResult = strResult.ReplaceAt(Constants.DisReg.DementiaMain.YearStartDay.StartIndex, Constants.DisReg.DementiaMain.YearStartDay.Length, yearStartDay);
             }
             
-            if (this.DementiaMainCur.YearEndDay != new DateTime(1, 1, 1))
+            if (this.DementiaMainCur.YearEndDay != DateTime.MinValue)
             {
                 string yearEndDay = this.DementiaMainCur.YearEndDay.ToString("yyyyMMdd");
                 strResult = strResult.ReplaceAt(Constants.DisReg.DementiaMain.YearEndDay.StartIndex, Constants.DisReg.DementiaMain.YearEndDay.Length, yearEndDay);
@@ -545,8 +544,8 @@ namespace Alromex.Framework.Common.Global.DisReg
             // Each '$'-separated segment becomes one record, including blank ones, so positions in
             // HSickCur line up with segments in the data block. A segment shorter than the layout
             // makes Substring throw ArgumentOutOfRangeException.
-            string[] tempList = _diseaseList[intFlag].Split('$');
-            foreach (var item in tempList)
+            string[] segments = _diseaseList[intFlag].Split('$');
+            foreach (var item in segments)
             {
                 HSickCur data = new HSickCur();
 
@@ -744,7 +743,7 @@ namespace Alromex.Framework.Common.Global.DisReg
             this.DementiaMainCur.RegisteredCode = strTemp.Substring(Constants.DisReg.DementiaMain.RegisteredCode.StartIndex, Constants.DisReg.DementiaMain.RegisteredCode.Length).Trim();
 
             // Each date is parsed only when its slot is not blank. A blank slot leaves the default
-            // DateTime(1, 1, 1), which GetDementiaMainSet then skips.
+            // DateTime.MinValue, which GetDementiaMainSet then skips.
             string tempDate = strTemp.Substring(Constants.DisReg.DementiaMain.ApprovedDate.StartIndex, Constants.DisReg.DementiaMain.ApprovedDate.Length).Trim();
             if (!tempDate.IsNullOrEmpty())
             {
@@ -934,13 +933,13 @@ namespace Alromex.Framework.Common.Global.DisReg
 
             // Always five entries, blank ones included, so GetIncureSickSet can index Disease[0]
             // through Disease[4]. They replace whatever the list held before.
-            var newLines = new List<string>();
-            newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease1.StartIndex, Constants.DisReg.IncureSick.Disease1.Length).Trim());
-            newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease2.StartIndex, Constants.DisReg.IncureSick.Disease2.Length).Trim());
-            newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease3.StartIndex, Constants.DisReg.IncureSick.Disease3.Length).Trim());
-            newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease4.StartIndex, Constants.DisReg.IncureSick.Disease4.Length).Trim());
-            newLines.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease5.StartIndex, Constants.DisReg.IncureSick.Disease5.Length).Trim());
-            this.IncureSick.Disease = newLines;
+            var diseases = new List<string>();
+            diseases.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease1.StartIndex, Constants.DisReg.IncureSick.Disease1.Length).Trim());
+            diseases.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease2.StartIndex, Constants.DisReg.IncureSick.Disease2.Length).Trim());
+            diseases.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease3.StartIndex, Constants.DisReg.IncureSick.Disease3.Length).Trim());
+            diseases.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease4.StartIndex, Constants.DisReg.IncureSick.Disease4.Length).Trim());
+            diseases.Add(strTemp.Substring(Constants.DisReg.IncureSick.Disease5.StartIndex, Constants.DisReg.IncureSick.Disease5.Length).Trim());
+            this.IncureSick.Disease = diseases;
         }
         #endregion
     }
