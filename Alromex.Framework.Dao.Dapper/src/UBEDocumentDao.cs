@@ -35,7 +35,7 @@ public class UBEDocumentDao : IUBEDocumentDao
     /// </summary>
     public UBEIssuedDocument? GetIssuedDocument(int id)
     {
-      return QueryFactory.Get<UBEIssuedDocument>(string.Format("\r\nSELECT *\r\nFROM UBE_IssuedDocuments\r\nWHERE IssuedDocumentsID = {0}\r\n", (object) id)).FirstOrDefault<UBEIssuedDocument>();
+      return QueryFactory.Get<UBEIssuedDocument>(string.Format("\r\nSELECT *\r\nFROM UBE_IssuedDocuments\r\nWHERE IssuedDocumentsID = {0}\r\n", id)).FirstOrDefault<UBEIssuedDocument>();
     }
 
     public IEnumerable<UBEIssuedDocument> GetIssuedDocuments(
@@ -43,7 +43,7 @@ public class UBEDocumentDao : IUBEDocumentDao
     {
       // An empty id array returns null rather than an empty sequence, so callers must check for
       // null. Results come newest id first.
-      return ids.Length == 0 ? (IEnumerable<UBEIssuedDocument>) null : QueryFactory.Get<UBEIssuedDocument>("\r\nSELECT *\r\nFROM UBE_IssuedDocuments\r\nWHERE IssuedDocumentsID IN (" + string.Join<int>(",", (IEnumerable<int>) ids) + ")\r\nORDER BY IssuedDocumentsID DESC\r\n");
+      return ids.Length == 0 ? null : QueryFactory.Get<UBEIssuedDocument>("\r\nSELECT *\r\nFROM UBE_IssuedDocuments\r\nWHERE IssuedDocumentsID IN (" + string.Join<int>(",", ids) + ")\r\nORDER BY IssuedDocumentsID DESC\r\n");
     }
 
     public bool UpdateUBEIssuedDocumentState(
@@ -52,7 +52,7 @@ public class UBEDocumentDao : IUBEDocumentDao
     {
       // Only Waiting and Completed are accepted; any other state returns false without touching the
       // database.
-      if (!ObjectHelper.In((object) state, new object[2]
+      if (!ObjectHelper.In(state, new object[2]
       {
         ConsentWaitingState.Waiting,
         ConsentWaitingState.Completed
@@ -63,15 +63,15 @@ public class UBEDocumentDao : IUBEDocumentDao
       string sql = "\r\nUPDATE UBE_IssuedDocuments\r\nSET\r\n    DataFormat = @DATAFORMAT,\r\n    CreateDatetime = " + DateTime.Now.QuotedString(true) + "\r\nWHERE\r\n    IssuedDocumentsID = @ID\r\n";
       Dictionary<string, object> param = new Dictionary<string, object>()
       {
-        ["@DATAFORMAT"] = state == ConsentWaitingState.Completed ? (object) "pdf" : (object) "temp",
-        ["@ID"] = (object) id
+        ["@DATAFORMAT"] = state == ConsentWaitingState.Completed ? "pdf" : "temp",
+        ["@ID"] = id
       };
       return QueryFactory.Execute(sql, param);
     }
 
     public void DeleteIssuedDocument(int issuedDocumentId)
     {
-      QueryFactory.Execute(string.Format("\r\nDELETE FROM UBE_IssuedDocuments WHERE IssuedDocumentsID = {0}\r\n", (object) issuedDocumentId));
+      QueryFactory.Execute(string.Format("\r\nDELETE FROM UBE_IssuedDocuments WHERE IssuedDocumentsID = {0}\r\n", issuedDocumentId));
     }
 
     public IEnumerable<UBEIssuedDocumentCustomer> GetIssuedDocumentCustomer(
@@ -82,12 +82,12 @@ public class UBEDocumentDao : IUBEDocumentDao
       {
         ["@CNO"] = cno
       };
-      return QueryFactory.Get<UBEIssuedDocumentCustomer>(string.Format("\r\nSELECT *\r\nFROM UBE_IssuedDocumentCustomer\r\nWHERE CustomerNumber = @CNO\r\nAND DocumentID = {0}\r\n", (object) documentId), param);
+      return QueryFactory.Get<UBEIssuedDocumentCustomer>(string.Format("\r\nSELECT *\r\nFROM UBE_IssuedDocumentCustomer\r\nWHERE CustomerNumber = @CNO\r\nAND DocumentID = {0}\r\n", documentId), param);
     }
 
     public void DeleteIssuedDocumentCustomer(int issuedDocumentId)
     {
-      QueryFactory.Execute(string.Format("\r\nDELETE FROM UBE_IssuedDocumentCustomer WHERE IssuedDocumentsID = {0}\r\n", (object) issuedDocumentId));
+      QueryFactory.Execute(string.Format("\r\nDELETE FROM UBE_IssuedDocumentCustomer WHERE IssuedDocumentsID = {0}\r\n", issuedDocumentId));
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ public class UBEDocumentDao : IUBEDocumentDao
     /// </summary>
     public int GetIssuedDocumentNo(int documentId, int year)
     {
-      return QueryFactory.Get<int>(ConnectionStringFactory.UsingPostgreSql ? string.Format("\r\nSELECT\r\n  coalesce(max(CAST(ID.IssuedDocumentNo AS integer)), 0) + 1 as IssuedDocumentNo\r\nFROM UBE_IssuedDocuments ID\r\n      INNER JOIN UBE_IssuedDocumentCustomer IDC\r\nON ID.IssuedDocumentsID = IDC.IssuedDocumentsID\r\n      INNER JOIN PATIENT P\r\nON IDC.CustomerNumber = P.CNO\r\nWHERE\r\n  ID.DocumentID = '{0}'\r\n  AND Year(ID.CreateDatetime) = '{1}'\r\n  AND ID.IssuedDocumentNo ~ '^\\d+$'\r\n", (object) documentId, (object) year) : string.Format("\r\nSELECT\r\n  ISNULL(MAX(CONVERT(INT, ID.IssuedDocumentNo)), 0) + 1 AS IssuedDocumentNo\r\nFROM UBE_IssuedDocuments ID\r\nINNER JOIN UBE_IssuedDocumentCustomer IDC\r\n  ON ID.IssuedDocumentsID = IDC.IssuedDocumentsID\r\nINNER JOIN PATIENT P\r\n  ON IDC.CustomerNumber = P.CNO\r\nWHERE\r\n  ID.DocumentID = '{0}'\r\n  AND YEAR(ID.CreateDatetime) = '{1}'\r\n  AND ISNUMERIC(ID.IssuedDocumentNo) = 1;\r\n", (object) documentId, (object) year)).FirstOrDefault<int>();
+      return QueryFactory.Get<int>(ConnectionStringFactory.UsingPostgreSql ? string.Format("\r\nSELECT\r\n  coalesce(max(CAST(ID.IssuedDocumentNo AS integer)), 0) + 1 as IssuedDocumentNo\r\nFROM UBE_IssuedDocuments ID\r\n      INNER JOIN UBE_IssuedDocumentCustomer IDC\r\nON ID.IssuedDocumentsID = IDC.IssuedDocumentsID\r\n      INNER JOIN PATIENT P\r\nON IDC.CustomerNumber = P.CNO\r\nWHERE\r\n  ID.DocumentID = '{0}'\r\n  AND Year(ID.CreateDatetime) = '{1}'\r\n  AND ID.IssuedDocumentNo ~ '^\\d+$'\r\n", documentId, year) : string.Format("\r\nSELECT\r\n  ISNULL(MAX(CONVERT(INT, ID.IssuedDocumentNo)), 0) + 1 AS IssuedDocumentNo\r\nFROM UBE_IssuedDocuments ID\r\nINNER JOIN UBE_IssuedDocumentCustomer IDC\r\n  ON ID.IssuedDocumentsID = IDC.IssuedDocumentsID\r\nINNER JOIN PATIENT P\r\n  ON IDC.CustomerNumber = P.CNO\r\nWHERE\r\n  ID.DocumentID = '{0}'\r\n  AND YEAR(ID.CreateDatetime) = '{1}'\r\n  AND ISNUMERIC(ID.IssuedDocumentNo) = 1;\r\n", documentId, year)).FirstOrDefault<int>();
     }
 
     /// <summary>
@@ -118,7 +118,7 @@ public class UBEDocumentDao : IUBEDocumentDao
       };
       // The "issueddocumentsid" argument asks for the generated key back, which the customer row
       // needs.
-      int ubeIssuedDocument = QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocuments (\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    UserID,\r\n    Title,\r\n    DocumentSavedPath,\r\n    ServiceOwner,\r\n    DataFormat\r\n)\r\nVALUES (\r\n    {0},\r\n    @ISSUEDDOCUMENTNO,\r\n    @USERID,\r\n    @TITLE,\r\n    @DOCUMENTSAVEDPATH,\r\n    'mconsent',\r\n    'ubdoc'\r\n);\r\n", (object) document.DocumentId), "issueddocumentsid", documentParam);
+      int ubeIssuedDocument = QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocuments (\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    UserID,\r\n    Title,\r\n    DocumentSavedPath,\r\n    ServiceOwner,\r\n    DataFormat\r\n)\r\nVALUES (\r\n    {0},\r\n    @ISSUEDDOCUMENTNO,\r\n    @USERID,\r\n    @TITLE,\r\n    @DOCUMENTSAVEDPATH,\r\n    'mconsent',\r\n    'ubdoc'\r\n);\r\n", document.DocumentId), "issueddocumentsid", documentParam);
       if (ubeIssuedDocument <= 0)
         return -1;
       Dictionary<string, object> customerParam = new Dictionary<string, object>()
@@ -127,6 +127,6 @@ public class UBEDocumentDao : IUBEDocumentDao
         ["@CUSTOMERNUMBER"] = document.Cno,
         ["@CUSTOMERNAME"] = document.PatientName
       };
-      return QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocumentCustomer (\r\n    IssuedDocumentsID,\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    CustomerNumber,\r\n    CustomerName\r\n)\r\nVALUES (\r\n    {0},\r\n    {1},\r\n    @ISSUEDDOCUMENTNO,\r\n    @CUSTOMERNUMBER,\r\n    @CUSTOMERNAME\r\n);\r\n", (object) ubeIssuedDocument, (object) document.DocumentId), (string) null, customerParam) <= 0 ? -1 : ubeIssuedDocument;
+      return QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocumentCustomer (\r\n    IssuedDocumentsID,\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    CustomerNumber,\r\n    CustomerName\r\n)\r\nVALUES (\r\n    {0},\r\n    {1},\r\n    @ISSUEDDOCUMENTNO,\r\n    @CUSTOMERNUMBER,\r\n    @CUSTOMERNAME\r\n);\r\n", ubeIssuedDocument, document.DocumentId), null, customerParam) <= 0 ? -1 : ubeIssuedDocument;
     }
   }

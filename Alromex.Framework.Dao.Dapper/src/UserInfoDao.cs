@@ -16,7 +16,7 @@ public class UserInfoDao : IUserInfoDao
   {
     public IEnumerable<UserInfo?> GetAll()
     {
-      return (IEnumerable<UserInfo>) QueryFactory.Get<UserInfo>("SELECT * FROM UserInfo;");
+      return QueryFactory.Get<UserInfo>("SELECT * FROM UserInfo;");
     }
 
     public async Task<IEnumerable<UserInfo?>> GetAllAsync()
@@ -62,7 +62,7 @@ public class UserInfoDao : IUserInfoDao
         ["@PASSWORD"] = newPassword,
         ["@USERID"] = userId
       };
-      return await QueryFactory.ExecuteAsync("\r\nUPDATE UserInfo\r\nSET PASSWORD = @PASSWORD,\r\n    PWDSETDATE = " + DateTime.Today.ToString("yyyy-MM-dd").QuotedString() + "\r\nWHERE USERID = @USERID\r\n", (string) null, param);
+      return await QueryFactory.ExecuteAsync("\r\nUPDATE UserInfo\r\nSET PASSWORD = @PASSWORD,\r\n    PWDSETDATE = " + DateTime.Today.ToString("yyyy-MM-dd").QuotedString() + "\r\nWHERE USERID = @USERID\r\n", null, param);
     }
 
     /// <summary>
@@ -74,6 +74,6 @@ public class UserInfoDao : IUserInfoDao
       {
         ["@USERID"] = userInfo.UserId
       };
-      QueryFactory.Execute(string.Format("\r\nUPDATE UserInfo\r\nSET\r\n    PwdInvalid = {0}\r\nWHERE\r\n    UserId = @USERID\r\n", (object) userInfo.PwdInvalid), (string) null, param);
+      QueryFactory.Execute(string.Format("\r\nUPDATE UserInfo\r\nSET\r\n    PwdInvalid = {0}\r\nWHERE\r\n    UserId = @USERID\r\n", userInfo.PwdInvalid), null, param);
     }
   }

@@ -47,7 +47,7 @@ public class UserSettingDao : IUserSettingDao
         ["@KEY"] = userSetting.Key,
         ["@VALUE"] = userSetting.Value
       };
-      await QueryFactory.ExecuteAsync(string.Format("\r\nINSERT INTO UserSetting (\r\n    UserID,\r\n    Module,\r\n    {0},\r\n    Value,\r\n    Type\r\n)\r\nVALUES (\r\n    @USERID,\r\n    {1},\r\n    @KEY,\r\n    @VALUE,\r\n    {2}\r\n)\r\n", ConnectionStringFactory.UsingPostgreSql ? (object) "key" : (object) "[key]", (object) Constants.LiveUpdate.AssemblyNames.AlromexServer.QuotedString(), (object) 3), (string) null, param);
+      await QueryFactory.ExecuteAsync(string.Format("\r\nINSERT INTO UserSetting (\r\n    UserID,\r\n    Module,\r\n    {0},\r\n    Value,\r\n    Type\r\n)\r\nVALUES (\r\n    @USERID,\r\n    {1},\r\n    @KEY,\r\n    @VALUE,\r\n    {2}\r\n)\r\n", ConnectionStringFactory.UsingPostgreSql ? "key" : "[key]", Constants.LiveUpdate.AssemblyNames.AlromexServer.QuotedString(), 3), null, param);
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public class UserSettingDao : IUserSettingDao
         ["@KEY"] = userSetting.Key,
         ["@VALUE"] = userSetting.Value
       };
-      await QueryFactory.ExecuteAsync(string.Format("\r\nUPDATE UserSetting\r\nSET\r\n    UserID = @USERID,\r\n    {0} = @KEY,\r\n    Value = @VALUE,\r\n    ModifiedDateTime = GETDATE()\r\nWHERE ID = {1}\r\n", ConnectionStringFactory.UsingPostgreSql ? (object) "key" : (object) "[key]", (object) userSetting.ID), (string) null, param);
+      await QueryFactory.ExecuteAsync(string.Format("\r\nUPDATE UserSetting\r\nSET\r\n    UserID = @USERID,\r\n    {0} = @KEY,\r\n    Value = @VALUE,\r\n    ModifiedDateTime = GETDATE()\r\nWHERE ID = {1}\r\n", ConnectionStringFactory.UsingPostgreSql ? "key" : "[key]", userSetting.ID), null, param);
     }
 
     /// <summary>
@@ -75,6 +75,6 @@ public class UserSettingDao : IUserSettingDao
         ["@USERID"] = userId,
         ["@KEY"] = key
       };
-      await QueryFactory.ExecuteAsync("\r\nDELETE FROM UserSetting\r\nWHERE\r\n    UserID = @USERID\r\nAND\r\n    Module = " + Constants.LiveUpdate.AssemblyNames.AlromexServer.QuotedString() + "\r\nAND\r\n    " + (ConnectionStringFactory.UsingPostgreSql ? "key" : "[key]") + " = @KEY \r\n", (string) null, param);
+      await QueryFactory.ExecuteAsync("\r\nDELETE FROM UserSetting\r\nWHERE\r\n    UserID = @USERID\r\nAND\r\n    Module = " + Constants.LiveUpdate.AssemblyNames.AlromexServer.QuotedString() + "\r\nAND\r\n    " + (ConnectionStringFactory.UsingPostgreSql ? "key" : "[key]") + " = @KEY \r\n", null, param);
     }
   }

@@ -21,7 +21,7 @@ public class VitalDao : IVitalDao
     public IEnumerable<Vital?> GetVitals()
     {
       // Ordered by patient, then date and time, so each patient's readings are grouped.
-      return (IEnumerable<Vital>) QueryFactory.Get<Vital>("\r\nSELECT  *\r\nFROM VITAL\r\nORDER BY CNO, INDATE, INTIME\r\n;");
+      return QueryFactory.Get<Vital>("\r\nSELECT  *\r\nFROM VITAL\r\nORDER BY CNO, INDATE, INTIME\r\n;");
     }
 
     public IEnumerable<Vital?> GetVitals(string? chartNo)
@@ -30,7 +30,7 @@ public class VitalDao : IVitalDao
       {
         ["@CNO"] = chartNo
       };
-      return (IEnumerable<Vital>) QueryFactory.Get<Vital>("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE CNO = @CNO\r\nORDER BY INDATE DESC, INTIME DESC\r\n;", param);
+      return QueryFactory.Get<Vital>("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE CNO = @CNO\r\nORDER BY INDATE DESC, INTIME DESC\r\n;", param);
     }
 
     public IEnumerable<Vital?> GetVitals(string? chartNo, DateTime inDate)
@@ -40,7 +40,7 @@ public class VitalDao : IVitalDao
         ["@CNO"] = chartNo
       };
       // Only the date part of inDate is used; the time of day is ignored.
-      return (IEnumerable<Vital>) QueryFactory.Get<Vital>(string.Format("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE CNO = @CNO\r\nAND INDATE = '{0:yyyy-MM-dd}'\r\nORDER BY INTIME\r\n;", (object) inDate), param);
+      return QueryFactory.Get<Vital>(string.Format("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE CNO = @CNO\r\nAND INDATE = '{0:yyyy-MM-dd}'\r\nORDER BY INTIME\r\n;", inDate), param);
     }
 
     public Vital? GetVital(
@@ -54,12 +54,12 @@ public class VitalDao : IVitalDao
       };
       // Matches the date and the time to the second. hh is the TimeSpan hour component (0–23), so
       // 14:05:09 formats as "14:05:09". More than one match throws.
-      return QueryFactory.Get<Vital>(string.Format("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE CNO = @CNO\r\nAND INDATE = '{0:yyyy-MM-dd}'\r\nAND INTIME = '{1:hh\\:mm\\:ss}'\r\nORDER BY VNO\r\n;", (object) inDate, (object) inTime), param).SingleOrDefault<Vital>();
+      return QueryFactory.Get<Vital>(string.Format("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE CNO = @CNO\r\nAND INDATE = '{0:yyyy-MM-dd}'\r\nAND INTIME = '{1:hh\\:mm\\:ss}'\r\nORDER BY VNO\r\n;", inDate, inTime), param).SingleOrDefault<Vital>();
     }
 
     public Vital? GetVital(int sequence)
     {
-      return QueryFactory.Get<Vital>(string.Format("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE VNO = {0}\r\n;", (object) sequence)).SingleOrDefault<Vital>();
+      return QueryFactory.Get<Vital>(string.Format("\r\nSELECT  *\r\nFROM VITAL\r\nWHERE VNO = {0}\r\n;", sequence)).SingleOrDefault<Vital>();
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ public class VitalDao : IVitalDao
     {
       if (entity == null)
         throw new ArgumentNullException("Invalid Parameter entity : null");
-      return QueryFactory.Execute("\r\nINSERT INTO VITAL(\r\n    \r\n    CNO,INDATE,BT,BW,BP1,BP2,PR,RR,\r\n    VALUE1,VALUE2,VALUE3,VALUE4,VALUE5,\r\n    VALUE6,VALUE7,VALUE8,VALUE9,VALUE10,\r\n    SITMP,ITMP,STMP,INTIME,USERID,MEMO,BMI,BH    \r\n\r\n)\r\nVALUES (\r\n    @CNO,\r\n    " + entity.InDate.QuotedString(false) + ",\r\n    @BT,\r\n    @BW,\r\n    @BP1,\r\n    @BP2,\r\n    @PR,\r\n    @RR,\r\n    @VALUE1,\r\n    @VALUE2,\r\n    @VALUE3,\r\n    @VALUE4,\r\n    @VALUE5,\r\n    @VALUE6,\r\n    @VALUE7,\r\n    @VALUE8,\r\n    @VALUE9,\r\n    @VALUE10,\r\n    @SITMP,\r\n    @ITMP,\r\n    @STMP,\r\n    " + entity.InTime.QuotedString() + ",\r\n    @USERID,\r\n    @MEMO,\r\n    @BMI,\r\n    @BH\r\n)\r\n;", (string) null, GetParameters(entity));
+      return QueryFactory.Execute("\r\nINSERT INTO VITAL(\r\n    \r\n    CNO,INDATE,BT,BW,BP1,BP2,PR,RR,\r\n    VALUE1,VALUE2,VALUE3,VALUE4,VALUE5,\r\n    VALUE6,VALUE7,VALUE8,VALUE9,VALUE10,\r\n    SITMP,ITMP,STMP,INTIME,USERID,MEMO,BMI,BH    \r\n\r\n)\r\nVALUES (\r\n    @CNO,\r\n    " + entity.InDate.QuotedString(false) + ",\r\n    @BT,\r\n    @BW,\r\n    @BP1,\r\n    @BP2,\r\n    @PR,\r\n    @RR,\r\n    @VALUE1,\r\n    @VALUE2,\r\n    @VALUE3,\r\n    @VALUE4,\r\n    @VALUE5,\r\n    @VALUE6,\r\n    @VALUE7,\r\n    @VALUE8,\r\n    @VALUE9,\r\n    @VALUE10,\r\n    @SITMP,\r\n    @ITMP,\r\n    @STMP,\r\n    " + entity.InTime.QuotedString() + ",\r\n    @USERID,\r\n    @MEMO,\r\n    @BMI,\r\n    @BH\r\n)\r\n;", null, GetParameters(entity));
     }
 
     public void Update(Vital? entity)
@@ -77,7 +77,7 @@ public class VitalDao : IVitalDao
       if (entity == null)
         throw new ArgumentNullException("Invalid Parameter entity : null");
       // VNO identifies the row, so every other column, including CNO, date and time, can change.
-      QueryFactory.Execute(string.Format("\r\nUPDATE VITAL\r\nSET\r\n    CNO = @CNO,\r\n    INDATE = {0},\r\n    BT = @BT,\r\n    BW = @BW,\r\n    BP1 = @BP1,\r\n    BP2 = @BP2,\r\n    PR = @PR,\r\n    RR = @RR,\r\n    VALUE1 = @VALUE1,\r\n    VALUE2 = @VALUE2,\r\n    VALUE3 = @VALUE3,\r\n    VALUE4 = @VALUE4,\r\n    VALUE5 = @VALUE5,\r\n    VALUE6 = @VALUE6,\r\n    VALUE7 = @VALUE7,\r\n    VALUE8 = @VALUE8,\r\n    VALUE9 = @VALUE9,\r\n    VALUE10 = @VALUE10,\r\n    SITMP = @SITMP,\r\n    ITMP = @ITMP,\r\n    STMP = @STMP,\r\n    INTIME = {1},\r\n    USERID = @USERID,\r\n    MEMO = @MEMO,\r\n    BMI = @BMI,\r\n    BH = @BH\r\nWHERE VNO = {2}\r\n;", (object) entity.InDate.QuotedString(false), (object) entity.InTime.QuotedString(), (object) entity.Vno), (string) null, GetParameters(entity));
+      QueryFactory.Execute(string.Format("\r\nUPDATE VITAL\r\nSET\r\n    CNO = @CNO,\r\n    INDATE = {0},\r\n    BT = @BT,\r\n    BW = @BW,\r\n    BP1 = @BP1,\r\n    BP2 = @BP2,\r\n    PR = @PR,\r\n    RR = @RR,\r\n    VALUE1 = @VALUE1,\r\n    VALUE2 = @VALUE2,\r\n    VALUE3 = @VALUE3,\r\n    VALUE4 = @VALUE4,\r\n    VALUE5 = @VALUE5,\r\n    VALUE6 = @VALUE6,\r\n    VALUE7 = @VALUE7,\r\n    VALUE8 = @VALUE8,\r\n    VALUE9 = @VALUE9,\r\n    VALUE10 = @VALUE10,\r\n    SITMP = @SITMP,\r\n    ITMP = @ITMP,\r\n    STMP = @STMP,\r\n    INTIME = {1},\r\n    USERID = @USERID,\r\n    MEMO = @MEMO,\r\n    BMI = @BMI,\r\n    BH = @BH\r\nWHERE VNO = {2}\r\n;", entity.InDate.QuotedString(false), entity.InTime.QuotedString(), entity.Vno), null, GetParameters(entity));
     }
 
     public void Delete(Vital? entity)
@@ -90,7 +90,7 @@ public class VitalDao : IVitalDao
       };
       // Also requires the chart number to match, so a VNO paired with another patient's CNO
       // deletes nothing.
-      QueryFactory.Execute(string.Format("\r\nDELETE FROM VITAL\r\nWHERE VNO = {0}\r\nAND CNO = @CNO\r\n;", (object) entity.Vno), (string) null, param);
+      QueryFactory.Execute(string.Format("\r\nDELETE FROM VITAL\r\nWHERE VNO = {0}\r\nAND CNO = @CNO\r\n;", entity.Vno), null, param);
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ public class VitalNameDao : IVitalNameDao
   {
     public IEnumerable<VitalName?> GetAll()
     {
-      return (IEnumerable<VitalName>) QueryFactory.Get<VitalName>("SELECT * FROM VitalName");
+      return QueryFactory.Get<VitalName>("SELECT * FROM VitalName");
     }
 
     /// <summary>
@@ -22,6 +22,6 @@ public class VitalNameDao : IVitalNameDao
     /// </summary>
     public IEnumerable<VitalName?> GetVitalNames(DateTime begin)
     {
-      return (IEnumerable<VitalName>) QueryFactory.Get<VitalName>("\r\nSELECT *\r\nFROM VitalName\r\nWHERE SDATE <= " + begin.QuotedString(false) + "\r\nORDER BY SDATE DESC\r\n;");
+      return QueryFactory.Get<VitalName>("\r\nSELECT *\r\nFROM VitalName\r\nWHERE SDATE <= " + begin.QuotedString(false) + "\r\nORDER BY SDATE DESC\r\n;");
     }
   }
