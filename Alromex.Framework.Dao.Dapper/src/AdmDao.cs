@@ -60,7 +60,7 @@ AND CNO = {GlobalUtil.QuotedString(patientNumber)}
         /// </summary>
         public Adm GetAdmByWno(int wno, DateTime selectDate)
         {
-            var adms = QueryFactory.Get<Adm>($@"
+            var adm = QueryFactory.Get<Adm>($@"
 SELECT 
     adm.*
 FROM JSI{selectDate.Year} jsi
@@ -69,7 +69,7 @@ on jsi.ADMNO = adm.ADMNO
 where jsi.WNO = {GlobalUtil.QuotedString(wno)};
 ").FirstOrDefault();
 
-            return adms;
+            return adm;
         }
 
         public int SaveAdmissionData(Adm adm)

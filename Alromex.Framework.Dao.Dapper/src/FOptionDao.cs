@@ -86,14 +86,14 @@ namespace Alromex.Framework.Dao.Dapper.Repository
 
         private static string GetQuery(string room, string user, string sect)
         {
-            var startColumn = $@"
+            var query = $@"
 SELECT SETUPROOM, SETUPUSER, SETUPSECT, SETUPVALUE
 FROM FOPTION
 WHERE SETUPROOM = {GlobalUtil.QuotedString(room)}
 AND SETUPUSER = {GlobalUtil.QuotedString(user)}
 AND SETUPSECT = {GlobalUtil.QuotedString(sect)};
 ";
-            return startColumn;
+            return query;
         }
 
         private static string GetAllQuery()

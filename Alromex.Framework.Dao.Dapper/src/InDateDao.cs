@@ -13,7 +13,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
     {
         public IEnumerable<InDate> GetInDateList(string cno, string yoyangnum, int year)
         {
-            string innerQueryButton = $@"
+            string outpatientQuery = $@"
                 SELECT 
                   {year} AS YEAR,
                   KTFLAG, 
@@ -60,7 +60,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
                   JS.CNO = {cno.QuotedString()}
             ";
 
-            string innerQueryAdmin = $@"
+            string inpatientQuery = $@"
                 SELECT  
                   {year} AS YEAR,
                   KTFLAG, 
@@ -107,7 +107,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
                   JS.CNO = {cno.QuotedString()}
             ";
 
-            return QueryFactory.Get<InDate>($@"{innerQueryButton} UNION {innerQueryAdmin}");
+            return QueryFactory.Get<InDate>($@"{outpatientQuery} UNION {inpatientQuery}");
         }
 
         public IEnumerable<InDate> GetInDateList(string cno, string yoyangnum, DateTime begin, DateTime end)

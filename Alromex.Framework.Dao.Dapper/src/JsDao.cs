@@ -47,14 +47,14 @@ WHERE WNO IN ({(visitNumbers.Length != 0 ? string.Join(",", visitNumbers) : Cons
 ";
 
             var jsList = QueryFactory.Get<Js>(query);
-            var js = jsList.Select(js =>
+            var jses = jsList.Select(js =>
             {
                 js.Year = year;
                 js.PatientClass = patientClass;
                 return js;
             });
 
-            return js;
+            return jses;
         }
 
         public IEnumerable<Js> GetJses(환자구분 patientClass, string[] cnoList, DateTime startDate)
@@ -203,14 +203,14 @@ AND CNO = {GlobalUtil.QuotedString(patientNumber)}
             ;";
 
             var jsList = QueryFactory.Get<Js>(query);
-            var js = jsList.Select(js =>
+            var jses = jsList.Select(js =>
             {
                 js.Year = year;
                 js.PatientClass = patientClass;
                 return js;
             });
 
-            return js;
+            return jses;
         }
 
         public Js GetJsByDate(환자구분 patientClass, int wno, DateTime selectDate)

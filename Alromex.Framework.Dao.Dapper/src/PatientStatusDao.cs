@@ -19,7 +19,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
             var isUseDdocdoc = options != null && options[Constants.FOptionKeys.IsUseDdocdoc];
             var isUseReservation = options != null && options[Constants.FOptionKeys.IsUseDdocdocRsv];
             var isUseWaitPatientOrder = options != null && options[Constants.FOptionKeys.IsUseWaitPatientOrder];            
-            var isUsePcIp = options != null && options[Constants.FOptionKeys.IsWaitPatientShare];
+            var isWaitPatientShare = options != null && options[Constants.FOptionKeys.IsWaitPatientShare];
             var isTouchPaEnd = options != null && options[Constants.FOptionKeys.IsTouchPaEnd];
             var ddocdocAuRunningPc = options != null && options[Constants.FOptionKeys.DdocdocAuRunningPc];            
             var ddocdocKiosk = options != null && options[Constants.FOptionKeys.IsUseDdocdocKiosk];
@@ -32,7 +32,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
             var ao2OSelectClause = GetAo2OSelectClause(isUseMobileReceiptSystem, isUseReservation, isDdocdocNewestVersion);
             var ao2OWhereClause = GetAo2OWhereClause(isUseMobileReceiptSystem, isUseReservation);
             var ao2OTableJoinClause = GetAo2OTableJoinClause(isUseMobileReceiptSystem, isUseReservation, date);
-            var whereQuery = GetPatientWaitingByDateWhereQuery(date, isUsePcIp, ao2OWhereClause, ip, isByYear, patientNumber, visitNumber);
+            var whereQuery = GetPatientWaitingByDateWhereQuery(date, isWaitPatientShare, ao2OWhereClause, ip, isByYear, patientNumber, visitNumber);
             var orderByQuery = GetPatientWaitingByDateOrderByQuery(isUseWaitPatientOrder, isTouchPaEnd);
 
             var sqlSelectClause = GetPatientWaitingQuery(isUseWaitPatientOrder, date, ao2OSelectClause, ao2OTableJoinClause) + whereQuery + orderByQuery;

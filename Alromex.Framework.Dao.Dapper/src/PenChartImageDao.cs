@@ -60,11 +60,11 @@ ORDER BY UsedAt DESC
             // the patient is returned.
             if (from == DateTime.MinValue && to == DateTime.MinValue)
             {
-                var singleDateQuery = @"
+                var allDatesQuery = @"
 SELECT * FROM PenChartImage
 WHERE PatientNumber = @PatientNumber
 ";
-                return QueryFactory.GetAsync<PenChartImage>(singleDateQuery, param);
+                return QueryFactory.GetAsync<PenChartImage>(allDatesQuery, param);
             }
             
             // Widens the upper bound to 23:59:59 of the to day so BETWEEN covers that whole day.

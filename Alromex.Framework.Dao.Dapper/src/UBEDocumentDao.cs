@@ -118,8 +118,8 @@ public class UBEDocumentDao : IUBEDocumentDao
       };
       // The "issueddocumentsid" argument asks for the generated key back, which the customer row
       // needs.
-      int ubeIssuedDocument = QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocuments (\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    UserID,\r\n    Title,\r\n    DocumentSavedPath,\r\n    ServiceOwner,\r\n    DataFormat\r\n)\r\nVALUES (\r\n    {0},\r\n    @ISSUEDDOCUMENTNO,\r\n    @USERID,\r\n    @TITLE,\r\n    @DOCUMENTSAVEDPATH,\r\n    'mconsent',\r\n    'ubdoc'\r\n);\r\n", document.DocumentId), "issueddocumentsid", documentParam);
-      if (ubeIssuedDocument <= 0)
+      int issuedDocumentId = QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocuments (\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    UserID,\r\n    Title,\r\n    DocumentSavedPath,\r\n    ServiceOwner,\r\n    DataFormat\r\n)\r\nVALUES (\r\n    {0},\r\n    @ISSUEDDOCUMENTNO,\r\n    @USERID,\r\n    @TITLE,\r\n    @DOCUMENTSAVEDPATH,\r\n    'mconsent',\r\n    'ubdoc'\r\n);\r\n", document.DocumentId), "issueddocumentsid", documentParam);
+      if (issuedDocumentId <= 0)
         return -1;
       Dictionary<string, object> customerParam = new Dictionary<string, object>()
       {
@@ -127,6 +127,6 @@ public class UBEDocumentDao : IUBEDocumentDao
         ["@CUSTOMERNUMBER"] = document.Cno,
         ["@CUSTOMERNAME"] = document.PatientName
       };
-      return QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocumentCustomer (\r\n    IssuedDocumentsID,\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    CustomerNumber,\r\n    CustomerName\r\n)\r\nVALUES (\r\n    {0},\r\n    {1},\r\n    @ISSUEDDOCUMENTNO,\r\n    @CUSTOMERNUMBER,\r\n    @CUSTOMERNAME\r\n);\r\n", ubeIssuedDocument, document.DocumentId), null, customerParam) <= 0 ? -1 : ubeIssuedDocument;
+      return QueryFactory.Execute(string.Format("\r\nINSERT INTO UBE_IssuedDocumentCustomer (\r\n    IssuedDocumentsID,\r\n    DocumentID,\r\n    IssuedDocumentNo,\r\n    CustomerNumber,\r\n    CustomerName\r\n)\r\nVALUES (\r\n    {0},\r\n    {1},\r\n    @ISSUEDDOCUMENTNO,\r\n    @CUSTOMERNUMBER,\r\n    @CUSTOMERNAME\r\n);\r\n", issuedDocumentId, document.DocumentId), null, customerParam) <= 0 ? -1 : issuedDocumentId;
     }
   }
