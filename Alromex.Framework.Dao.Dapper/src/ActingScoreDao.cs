@@ -9,9 +9,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
     {
         public IEnumerable<ActingScore> GetAll()
         {
-            var actSco = QueryFactory.Get<ActingScore>("SELECT * FROM JUMSU");
-
-            return actSco;
+            return QueryFactory.Get<ActingScore>("SELECT * FROM JUMSU");
         }
     }
 }

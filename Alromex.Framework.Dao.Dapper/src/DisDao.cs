@@ -29,11 +29,11 @@ namespace Alromex.Framework.Dao.Dapper.Repository
 
         public IEnumerable<Model.Dis> GetDiseases(환자구분 patientClass, int year, IEnumerable<int> wnoOrAdmno)
         {
-            var r = wnoOrAdmno as int[] ?? wnoOrAdmno.ToArray();
+            var wnos = wnoOrAdmno as int[] ?? wnoOrAdmno.ToArray();
             return QueryFactory.Get<Model.Dis>(($@"
                 SELECT * 
                 FROM DIS{patientClass.GetAlromexPatientClassString()}{year} 
-                WHERE WNO in ({(r.Any() ? string.Join(",", r) : Constants.Literals.NullString)})
+                WHERE WNO in ({(wnos.Any() ? string.Join(",", wnos) : Constants.Literals.NullString)})
                 ORDER BY ONO ASC
             ")).Select(d =>
             {

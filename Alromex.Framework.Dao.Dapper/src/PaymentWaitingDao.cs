@@ -110,12 +110,12 @@ ORDER BY J.JSDATE, J.JSTIME
                 // query. AddRange enumerates it immediately, and the copy keeps the value fixed
                 // either way.
                 var currentYear = year;
-                var r = (await QueryFactory.GetAsync<PaymentWaiting>(string.Format(queryFormat, year))).Select(x =>
+                var payments = (await QueryFactory.GetAsync<PaymentWaiting>(string.Format(queryFormat, year))).Select(x =>
                 {
                     x.Year = currentYear;
                     return x;
                 });
-                paymentWaitingList.AddRange(r);
+                paymentWaitingList.AddRange(payments);
             }
 
             return paymentWaitingList;

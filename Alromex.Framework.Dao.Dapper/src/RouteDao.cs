@@ -185,8 +185,8 @@ WHERE JSDATE BETWEEN {from.QuotedString(false)} AND {to.QuotedString(false)}
 
                 // Years run one after another, and each await finishes before the next query
                 // starts.
-                var r = await QueryFactory.GetAsync<Route>(string.Format(queryFormat, year));
-                var list = r.Select(route =>
+                var routes = await QueryFactory.GetAsync<Route>(string.Format(queryFormat, year));
+                var list = routes.Select(route =>
                 {
                     route.Year = currentYear;
                     route.PatientClass = patientClass;
@@ -225,8 +225,8 @@ AND DESTSTAT = {((int)destStat).QuotedString()}
             {
                 var currentYear = year;
 
-                var r = await QueryFactory.GetAsync<Route>(string.Format(queryFormat, year));
-                var list = r.Select(route =>
+                var routes = await QueryFactory.GetAsync<Route>(string.Format(queryFormat, year));
+                var list = routes.Select(route =>
                 {
                     route.Year = currentYear;
                     route.PatientClass = patientClass;
