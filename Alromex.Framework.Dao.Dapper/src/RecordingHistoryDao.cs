@@ -10,7 +10,6 @@ using Alromex.Framework.Common.Global.Util;
 using Alromex.Framework.Dao.Repository;
 using Alromex.Framework.Dao.Dapper.Factory;
 using Alromex.Framework.Dao.Model;
-using Constants = Alromex.Framework.Common.Global.Enums;
 using static Alromex.Framework.Common.Global.Constant.Constants.Literals;
 
 namespace Alromex.Framework.Dao.Dapper.Repository
@@ -29,7 +28,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
         /// <param name="year">연도</param>
         /// <param name="useCheckUp">건강검진 포함 여부</param>
         /// <returns></returns>
-        public IEnumerable<RecordingHistory> GetRecordingHistory(Constants.환자구분 patientClass, string patientNumber, int year, bool useCheckUp)
+        public IEnumerable<RecordingHistory> GetRecordingHistory(Enums.환자구분 patientClass, string patientNumber, int year, bool useCheckUp)
         {
             // 조회 시작 날짜
             var begin = new DateTime(year, Alromex.Framework.Common.Global.Constant.Constants.Date.FirstMonth, Alromex.Framework.Common.Global.Constant.Constants.Date.FirstDay);
@@ -50,7 +49,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
         /// <param name="begin">조회 시작 날짜</param>
         /// <param name="end">조회 끝 날짜</param>
         /// <returns></returns>
-        public IEnumerable<RecordingHistory> GetRecordingHistory(Constants.환자구분 patientClass, string patientNumber, bool useCheckUp, DateTime begin, DateTime end)
+        public IEnumerable<RecordingHistory> GetRecordingHistory(Enums.환자구분 patientClass, string patientNumber, bool useCheckUp, DateTime begin, DateTime end)
         {
             // 지난기록 조회 SQL
             var rawQuery = new StringBuilder();
@@ -64,7 +63,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
             {
                 // Groups come out in enum value order, so the UNION order follows the declared
                 // order of 과거기록구분. Groups with no SELECT text are skipped below.
-                foreach (Constants.과거기록구분 group in Enum.GetValues(typeof(Constants.과거기록구분)))
+                foreach (Enums.과거기록구분 group in Enum.GetValues(typeof(Enums.과거기록구분)))
                 {
                     var currentYear = year;
                     var groupString = GetSelectQueryByGroup(group, patientClass, currentYear);
@@ -79,7 +78,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
 
                     rawQuery.Append(groupString);
 
-                    var lastGroupIndex = Constants.과거기록구분.처방;
+                    var lastGroupIndex = Enums.과거기록구분.처방;
 
                     // UNION goes between groups only while the group is below 처방, so no UNION
                     // trails the last block of a year. This relies on 처방 being the highest group
@@ -122,7 +121,7 @@ AND JSDATE BETWEEN @Begin AND @End
         /// <param name="beginYear">조회시작년도</param>
         /// <param name="endYear">조회종료년도</param>
         /// <returns></returns>
-        public async Task<IEnumerable<RecordingHistory>> GetRecordingHistoryAsync(Constants.환자구분 patientClass, string patientNumber, bool useCheckUp, int beginYear, int endYear)
+        public async Task<IEnumerable<RecordingHistory>> GetRecordingHistoryAsync(Enums.환자구분 patientClass, string patientNumber, bool useCheckUp, int beginYear, int endYear)
         {
             // 지난기록 조회 SQL
             var rawQuery = new StringBuilder();
@@ -133,10 +132,10 @@ AND JSDATE BETWEEN @Begin AND @End
             // 조회 시작 ~ 끝년도 까지 테이블을 검색 후 '증상' => '진단' => '처방' 순으로 UNION 한다.
             for (int year = beginYear; year <= endYear; year++)
             {
-                foreach (Constants.과거기록구분 group in Enum.GetValues(typeof(Constants.과거기록구분)))
+                foreach (Enums.과거기록구분 group in Enum.GetValues(typeof(Enums.과거기록구분)))
                 {
                     // 없음 is skipped explicitly here.
-                    if (group == Constants.과거기록구분.없음)
+                    if (group == Enums.과거기록구분.없음)
                     {
                         continue;
                     }
@@ -155,7 +154,7 @@ AND JSDATE BETWEEN @Begin AND @End
                     // Unlike the synchronous version, this tests for "not 처방" instead of "below
                     // 처방", so any group after 처방 that produced SQL would also be followed by
                     // UNION.
-                    if (group != Constants.과거기록구분.처방)
+                    if (group != Enums.과거기록구분.처방)
                     {
                         rawQuery.Append("UNION");
                     }
@@ -183,16 +182,16 @@ WHERE CNO = @PatientNumber
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        private static string GetSelectQueryByGroup(Constants.과거기록구분 group, Constants.환자구분 patientClass, int year)
+        private static string GetSelectQueryByGroup(Enums.과거기록구분 group, Enums.환자구분 patientClass, int year)
         {
             // 의료재료 and 수술 fall to the default and get no SELECT of their own. They appear only as
             // RecordingHistoryGroup values computed inside the 처방 query.
             switch(group){
-                case Constants.과거기록구분.증상:
+                case Enums.과거기록구분.증상:
                     return GetPhenomSelectQuery(group, patientClass, year);
-                case Constants.과거기록구분.병명:
+                case Enums.과거기록구분.병명:
                     return GetDiseaseSelectQuery(group, patientClass, year);
-                case Constants.과거기록구분.처방:
+                case Enums.과거기록구분.처방:
                     return GetTreatmentSelectQuery(group, patientClass, year);                
                 default:
                     return string.Empty;
@@ -206,14 +205,14 @@ WHERE CNO = @PatientNumber
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        private static string GetCommonSelectQuery(Constants.과거기록구분 group, Constants.환자구분 patientClass, int year)
+        private static string GetCommonSelectQuery(Enums.과거기록구분 group, Enums.환자구분 patientClass, int year)
         {
             // Prescription rows are split into three groups by the result. ITEM codes from '0901'
             // to '1103' (a string comparison) become 의료재료, CDGUBUN 9 becomes 수술, and everything
             // else stays 처방.
-            var recordingHistoryGroup = group != Constants.과거기록구분.처방 ? $"{(int)group} AS RecordingHistoryGroup" :
-               $@"CASE WHEN ((TR.ITEM >= '0901') AND (TR.ITEM <= '1103')) THEN {((int)Constants.과거기록구분.의료재료)} 
-                          WHEN (TR.CDGUBUN = 9) THEN {((int)Constants.과거기록구분.수술)} ELSE {((int)Constants.과거기록구분.처방)} END AS RecordingHistoryGroup";            
+            var recordingHistoryGroup = group != Enums.과거기록구분.처방 ? $"{(int)group} AS RecordingHistoryGroup" :
+               $@"CASE WHEN ((TR.ITEM >= '0901') AND (TR.ITEM <= '1103')) THEN {((int)Enums.과거기록구분.의료재료)} 
+                          WHEN (TR.CDGUBUN = 9) THEN {((int)Enums.과거기록구분.수술)} ELSE {((int)Enums.과거기록구분.처방)} END AS RecordingHistoryGroup";            
 
             // This text starts after SELECT and ends with a comma, so each group query must append
             // its own columns right after it. Every block returns the same column list in the same
@@ -223,7 +222,7 @@ WHERE CNO = @PatientNumber
 	{year} AS Year,
 	{(int)patientClass} AS PatientClass,
     JS.WNO,
-    {((patientClass == Constants.환자구분.외래) ? "JS.ADMNO" : "0")} AS ADMNO,
+    {((patientClass == Enums.환자구분.외래) ? "JS.ADMNO" : "0")} AS ADMNO,
 	JS.JSDATE,
     JS.JINTIME,
 	UI.UNAME||'('||JS.DOCTORUID||')' AS DOCTORUID,
@@ -238,7 +237,7 @@ WHERE CNO = @PatientNumber
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        private static string GetPhenomSelectQuery(Constants.과거기록구분 group, Constants.환자구분 patientClass, int year)
+        private static string GetPhenomSelectQuery(Enums.과거기록구분 group, Enums.환자구분 patientClass, int year)
         {
             // The symptom text comes from JS. The diagnosis and prescription columns are filled
             // with empty strings or 0 so the shape matches the other blocks.
@@ -263,7 +262,7 @@ SELECT
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        private static string GetDiseaseSelectQuery(Constants.과거기록구분 group, Constants.환자구분 patientClass, int year)
+        private static string GetDiseaseSelectQuery(Enums.과거기록구분 group, Enums.환자구분 patientClass, int year)
         {
             // The diagnosis code and name come from the DIS table for the same year. The
             // prescription-only columns are left as blanks.
@@ -288,7 +287,7 @@ SELECT
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        private static string GetTreatmentSelectQuery(Constants.과거기록구분 group, Constants.환자구분 patientClass, int year)
+        private static string GetTreatmentSelectQuery(Enums.과거기록구분 group, Enums.환자구분 patientClass, int year)
         {
             // From 2016 onward CODE is read from FACECODE, and before that from TRCODE. KEYCODE is
             // always TRCODE. ONO prefers the display index from TRVIEWIDX when one exists.
@@ -314,27 +313,27 @@ SELECT
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        private static string GetFromQueryByGroup(Constants.과거기록구분 group, Constants.환자구분 patientClass, int year)
+        private static string GetFromQueryByGroup(Enums.과거기록구분 group, Enums.환자구분 patientClass, int year)
         {
             // The table names join the class string and the year, for example JS plus the class
             // string plus 2019. A table must exist for every year in the range, or the whole query
             // fails.
             switch (group)
             {               
-                case Constants.과거기록구분.증상:
+                case Enums.과거기록구분.증상:
                     return $@"
 {GetCommonFromQuery(patientClass, year)} 
 WHERE JS.PHENOM <> ''
 ";
-                case Constants.과거기록구분.병명:
+                case Enums.과거기록구분.병명:
                     // An outpatient is joined on ADMNO, and any other class on WNO. This mirrors
                     // the TSUNAB join.
                     return $@"
 {GetCommonFromQuery(patientClass, year)} 
 INNER JOIN DIS{ patientClass.GetAlromexPatientClassString()}{ year} DIS
-    ON { (patientClass == Constants.환자구분.외래 ? "JS.ADMNO = DIS.WNO" : "JS.WNO = DIS.WNO")}    
+    ON { (patientClass == Enums.환자구분.외래 ? "JS.ADMNO = DIS.WNO" : "JS.WNO = DIS.WNO")}    
 ";
-                case Constants.과거기록구분.처방:
+                case Enums.과거기록구분.처방:
                     // The inner joins drop any prescription line that has no matching TRETC or
                     // SUTAKCODE row for the same WNO and ONO.
                     return $@"
@@ -349,7 +348,7 @@ LEFT OUTER JOIN TRVIEWIDX{ patientClass.GetAlromexPatientClassString()}{ year} T
     ON TR.WNO = TV.WNO AND TR.ONO = TV.ONO
 ";
                 // 의료재료 rows come out of the 처방 query, so this group has no FROM of its own.
-                case Constants.과거기록구분.의료재료:
+                case Enums.과거기록구분.의료재료:
                     return string.Empty;
                 default:
                     return string.Empty;
@@ -362,7 +361,7 @@ LEFT OUTER JOIN TRVIEWIDX{ patientClass.GetAlromexPatientClassString()}{ year} T
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        private static string GetCommonFromQuery(Constants.환자구분 patientClass, int year)
+        private static string GetCommonFromQuery(Enums.환자구분 patientClass, int year)
         {
             // USERINFO is an inner join, so a visit whose DOCTORUID has no user row is left out of
             // every group.
@@ -371,7 +370,7 @@ FROM JS{patientClass.GetAlromexPatientClassString()}{year} JS
 INNER JOIN USERINFO UI
     ON JS.DOCTORUID = UI.USERID
 LEFT OUTER JOIN TSUNAB{patientClass.GetAlromexPatientClassString()}{year} TSN
-    ON { (patientClass == Constants.환자구분.외래 ? "JS.ADMNO = TSN.ADMNO" : "JS.WNO = TSN.WNO")}    
+    ON { (patientClass == Enums.환자구분.외래 ? "JS.ADMNO = TSN.ADMNO" : "JS.WNO = TSN.WNO")}    
 ";
         }
         #endregion

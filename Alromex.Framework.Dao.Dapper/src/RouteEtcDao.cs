@@ -8,7 +8,6 @@ using Alromex.Framework.Common.Global.Util;
 using Alromex.Framework.Dao.Repository;
 using Alromex.Framework.Dao.Dapper.Factory;
 using Alromex.Framework.Dao.Model;
-using Constants = Alromex.Framework.Common.Global.Enums;
 using static Alromex.Framework.Common.Global.Constant.Constants.Literals;
 
 namespace Alromex.Framework.Dao.Dapper.Repository
@@ -25,7 +24,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
         /// <param name="patientClass">환자구분</param>
         /// <param name="year">연도</param>
         /// <returns></returns>
-        public IEnumerable<RouteEtc> GetRouteEtcsByYear(Constants.환자구분 patientClass, int year)
+        public IEnumerable<RouteEtc> GetRouteEtcsByYear(Enums.환자구분 patientClass, int year)
         {
             // The table name is built from the patient class and the year. There is no filter, so
             // every row for that year is returned.
@@ -56,7 +55,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
         /// <param name="year">연도</param>
         /// <param name="routeIds">경로 아이디 목록</param>
         /// <returns></returns>
-        public IEnumerable<RouteEtc> GetRouteEtcsByYear(Constants.환자구분 patientClass, int year, int[] routeIds)
+        public IEnumerable<RouteEtc> GetRouteEtcsByYear(Enums.환자구분 patientClass, int year, int[] routeIds)
         {
             // When the id list is empty, NullString is placed inside IN so the SQL stays valid.
             var query = $@"
@@ -83,7 +82,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
         /// <param name="from">검색시작일</param>
         /// <param name="to">검색종료일</param>
         /// <returns></returns>
-        public IEnumerable<RouteEtc> GetRouteEtcsByYear(Constants.환자구분 patientClass,
+        public IEnumerable<RouteEtc> GetRouteEtcsByYear(Enums.환자구분 patientClass,
                                                                                        DateTime from, DateTime to)
         {
             // The doubled braces keep a {0} placeholder in the text, which string.Format fills
@@ -121,7 +120,7 @@ namespace Alromex.Framework.Dao.Dapper.Repository
         /// <param name="year">년도</param>
         /// <param name="routeId">경로  아이디</param>
         /// <returns></returns>
-        public RouteEtc GetRouteEtcByYear(Constants.환자구분 patientClass, int year, int routeId)
+        public RouteEtc GetRouteEtcByYear(Enums.환자구분 patientClass, int year, int routeId)
         {
             var query = $@"
 SELECT *
