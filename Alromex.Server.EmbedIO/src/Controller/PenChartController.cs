@@ -87,11 +87,11 @@ namespace Alromex.Server.EmbedIO.Controller
                 throw HttpException.NotFound();
             }
 
-            var fullPath = HttpContext.RequestedPath.Split(new[] {'/'}, StringSplitOptions.RemoveEmptyEntries);
+            var paths = HttpContext.RequestedPath.Split(new[] {'/'}, StringSplitOptions.RemoveEmptyEntries);
 
-            if (fullPath.Length == 1)
+            if (paths.Length == 1)
             {
-                switch (fullPath[0])
+                switch (paths[0])
                 {
                     case "signin":
                     case "ubsqllogin":
@@ -100,8 +100,8 @@ namespace Alromex.Server.EmbedIO.Controller
                 }
             }
 
-            var isExcludeToken = fullPath[0] == "auth" && fullPath.Length > 1 && fullPath[1] == "me";
-            var isExcludeDeviceApproval = fullPath[0] == "device";
+            var isExcludeToken = paths[0] == "auth" && paths.Length > 1 && paths[1] == "me";
+            var isExcludeDeviceApproval = paths[0] == "device";
 
             var authHeader = HttpContext.Request.Headers["Authorization"];
             
@@ -164,9 +164,7 @@ namespace Alromex.Server.EmbedIO.Controller
                 return null;
             }
 
-            var ret = await Task.Run(() => new HospitalResponse(Meta.Hospital.Name));
-
-            return ret;
+            return await Task.Run(() => new HospitalResponse(Meta.Hospital.Name));
         }
 
         [Route(HttpVerbs.Get, "/auth/me")]
@@ -198,9 +196,7 @@ namespace Alromex.Server.EmbedIO.Controller
                 return null;
             }
 
-            var ret = await Task.Run(() => TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.uId));
-
-            return ret;
+            return await Task.Run(() => TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.uId));
         }
 
         [Route(HttpVerbs.Post, "/signin")]
@@ -241,7 +237,7 @@ namespace Alromex.Server.EmbedIO.Controller
 
             if (!Ubsql.CheckPassword(user.ubsql))
             {
-                object sampleError = new APIs.Error
+                object error = new APIs.Error
                 {
                     error = new APIs.ErrorInfo
                     {
@@ -251,7 +247,7 @@ namespace Alromex.Server.EmbedIO.Controller
                 };
 
                 Response.StatusCode = 401;
-                return sampleError;
+                return error;
             }
 
             var signIn = new SignIn
@@ -310,8 +306,7 @@ namespace Alromex.Server.EmbedIO.Controller
             }
             else
             {
-                var mainForm = ViewUtil.GetFormMain();
-                mainForm?.ShowAlert(Constants.Message.AskDeviceAuth, View.FormAlert.EnmType.Info);
+                ViewUtil.GetFormMain()?.ShowAlert(Constants.Message.AskDeviceAuth, View.FormAlert.EnmType.Info);
             }
 
             return ret;
@@ -459,13 +454,13 @@ namespace Alromex.Server.EmbedIO.Controller
                 return null;
             }
 
-            var dateTime = DateTime.ParseExact(fromTime, "yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fff'Z'",
+            var from = DateTime.ParseExact(fromTime, "yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fff'Z'",
                 CultureInfo.InvariantCulture).ToLocalTime();
 
-            var dateTime1 = DateTime.ParseExact(toTime, "yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fff'Z'",
+            var to = DateTime.ParseExact(toTime, "yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fff'Z'",
                 CultureInfo.InvariantCulture).ToLocalTime();
 
-            var reservations = await _penChartWorkflow.GetReservationInfosAsync(dateTime, dateTime1);
+            var reservations = await _penChartWorkflow.GetReservationInfosAsync(from, to);
             if (reservations.GetType() == typeof(APIs.Error))
             {
                 Response.StatusCode = ((APIs.Error) reservations).error.errorCode;
@@ -480,8 +475,7 @@ namespace Alromex.Server.EmbedIO.Controller
             var key = EncryptionUtil.DecryptWithPrivateKey(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey));
 
-            var ret = EncryptionUtil.EncryptObject(reservations, new[] {"주민번호", "연락처"}, key);
-            return ret;
+            return EncryptionUtil.EncryptObject(reservations, new[] {"주민번호", "연락처"}, key);
         }
 
         [Route(HttpVerbs.Get, "/reservation/patient")]
@@ -555,8 +549,7 @@ namespace Alromex.Server.EmbedIO.Controller
             var key = EncryptionUtil.DecryptWithPrivateKey(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey));
 
-            var ret = EncryptionUtil.EncryptObject(registerList, new[] {"주민번호", "연락처", "주소"}, key);
-            return ret;
+            return EncryptionUtil.EncryptObject(registerList, new[] {"주민번호", "연락처", "주소"}, key);
         }
 
         [Route(HttpVerbs.Get, "/register/search")]
@@ -583,8 +576,7 @@ namespace Alromex.Server.EmbedIO.Controller
             var key = EncryptionUtil.DecryptWithPrivateKey(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey));
 
-            var ret = EncryptionUtil.EncryptObject(patientList, new[] {"주민번호", "연락처", "주소"}, key);
-            return ret;
+            return EncryptionUtil.EncryptObject(patientList, new[] {"주민번호", "연락처", "주소"}, key);
         }
 
         [Route(HttpVerbs.Get, "/register/waitstatus")]
@@ -654,8 +646,7 @@ namespace Alromex.Server.EmbedIO.Controller
             var key = EncryptionUtil.DecryptWithPrivateKey(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey));
 
-            var ret = EncryptionUtil.EncryptObject(waitingList, new[] {"주민번호", "연락처", "주소"}, key);
-            return ret;
+            return EncryptionUtil.EncryptObject(waitingList, new[] {"주민번호", "연락처", "주소"}, key);
         }
 
         [Route(HttpVerbs.Get, "/payment/completionlist")]
@@ -672,23 +663,22 @@ namespace Alromex.Server.EmbedIO.Controller
             var to = DateTime.ParseExact(toTime, "yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fff'Z'", CultureInfo.InvariantCulture)
                 .ToLocalTime();
 
-            var waitingList = await _penChartWorkflow.GetPaymentCompletedList(from, to);
-            if (waitingList.GetType() == typeof(APIs.Error))
+            var completedList = await _penChartWorkflow.GetPaymentCompletedList(from, to);
+            if (completedList.GetType() == typeof(APIs.Error))
             {
-                Response.StatusCode = ((APIs.Error) waitingList).error.errorCode;
+                Response.StatusCode = ((APIs.Error) completedList).error.errorCode;
             }
 
             if (TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.DeviceId) == Constants.AdminDeviceId ||
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey) == string.Empty)
             {
-                return waitingList;
+                return completedList;
             }
 
             var key = EncryptionUtil.DecryptWithPrivateKey(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey));
 
-            var ret = EncryptionUtil.EncryptObject(waitingList, new[] {"주민번호", "연락처", "주소"}, key);
-            return ret;
+            return EncryptionUtil.EncryptObject(completedList, new[] {"주민번호", "연락처", "주소"}, key);
         }
 
         #endregion
@@ -730,14 +720,14 @@ namespace Alromex.Server.EmbedIO.Controller
                         return FileNotFoundError("[Download File] Invalid path");
                     }
 
-                    var success = UBRSUtil.GetFile(Alromex.Framework.Common.Global.Constant.Constants.UBRS.ServiceCodeMPenChart, decryptPath, localPath);
+                    var code = UBRSUtil.GetFile(Alromex.Framework.Common.Global.Constant.Constants.UBRS.ServiceCodeMPenChart, decryptPath, localPath);
 
                     if (Properties.Settings.Default.TestMode)
                     {
                         LogService.Instance.Info($"[DownloadFile - 2] localPath: {localPath}");
                     }
 
-                    if (success != 0 || !File.Exists(localPath))
+                    if (code != UBRSUtil.SuccessCode || !File.Exists(localPath))
                     {
                         Response.StatusCode = 404;
 
@@ -794,13 +784,13 @@ namespace Alromex.Server.EmbedIO.Controller
                     return FileNotFoundError("[DownloadFile] Invalid path");
                 }
 
-                var success = UBRSUtil.GetFile(Alromex.Framework.Common.Global.Constant.Constants.UBRS.ServiceCodeMPenChart, decryptPath, localPath);
-                if (success == UBRSUtil.SuccessCode)
+                var code = UBRSUtil.GetFile(Alromex.Framework.Common.Global.Constant.Constants.UBRS.ServiceCodeMPenChart, decryptPath, localPath);
+                if (code == UBRSUtil.SuccessCode)
                 {
                     return FileUtil.GetBase64String(localPath);
                 }
 
-                var msg = $"[DownloadFile] {UBRSUtil.GetErrorMsg(success)}\r\n{decryptPath}\r\n{localPath}";
+                var msg = $"[DownloadFile] {UBRSUtil.GetErrorMsg(code)}\r\n{decryptPath}\r\n{localPath}";
                 LogService.Instance.Error(msg);
                 Response.StatusCode = 404;
 
@@ -846,8 +836,7 @@ namespace Alromex.Server.EmbedIO.Controller
 
                 var key = EncryptionUtil.DecryptWithPrivateKey(
                     TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey));
-                var enRet = EncryptionUtil.EncryptObject(ret, new[] {"주민번호", "연락처", "주소"}, key);
-                return enRet;
+                return EncryptionUtil.EncryptObject(ret, new[] {"주민번호", "연락처", "주소"}, key);
             }
             catch (Exception ex)
             {
@@ -878,8 +867,7 @@ namespace Alromex.Server.EmbedIO.Controller
 
             var key = EncryptionUtil.DecryptWithPrivateKey(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.EncryptedAesKey));
-            var enRet = EncryptionUtil.EncryptObject(ret, new[] {"주민번호", "연락처", "주소"}, key);
-            return enRet;
+            return EncryptionUtil.EncryptObject(ret, new[] {"주민번호", "연락처", "주소"}, key);
         }
 
         public async Task<object> SetDocumentEditMode(string patientId, int documentId)
@@ -889,22 +877,22 @@ namespace Alromex.Server.EmbedIO.Controller
                 return null;
             }
 
-            var ret = Json.Deserialize<Dictionary<string, object>>(await HttpContext.GetRequestBodyAsStringAsync());
-            if (!ret.ContainsKey("editing"))
+            var requestBody = Json.Deserialize<Dictionary<string, object>>(await HttpContext.GetRequestBodyAsStringAsync());
+            if (!requestBody.ContainsKey("editing"))
             {
                 Response.StatusCode = 400;
                 return HttpException.BadRequest();
             }
 
-            var error = await _penChartWorkflow.SetDocumentEditingMode(
+            var ret = await _penChartWorkflow.SetDocumentEditingMode(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.uId), patientId, documentId,
-                Convert.ToBoolean(ret["editing"]));
-            if (error.GetType() == typeof(APIs.Error))
+                Convert.ToBoolean(requestBody["editing"]));
+            if (ret.GetType() == typeof(APIs.Error))
             {
-                Response.StatusCode = ((APIs.Error) error).error.errorCode;
+                Response.StatusCode = ((APIs.Error) ret).error.errorCode;
             }
 
-            return error;
+            return ret;
         }
 
         public async Task<object> DocumentEdit(string patientId, int documentId)
@@ -1118,22 +1106,22 @@ namespace Alromex.Server.EmbedIO.Controller
                 return null;
             }
 
-            var ret = Json.Deserialize<Dictionary<string, object>>(await HttpContext.GetRequestBodyAsStringAsync());
-            if (!ret.ContainsKey("sample_doc_idx"))
+            var requestBody = Json.Deserialize<Dictionary<string, object>>(await HttpContext.GetRequestBodyAsStringAsync());
+            if (!requestBody.ContainsKey("sample_doc_idx"))
             {
                 Response.StatusCode = 400;
                 return HttpException.BadRequest();
             }
 
-            object error = await _penChartWorkflow.CreateConsent(
+            object ret = await _penChartWorkflow.CreateConsent(
                 TokenUtil.GetClaimIdentityByType(HttpContext, Constants.Claims.uId), patientId,
-                Convert.ToInt32(ret["sample_doc_idx"]));
-            if (error.GetType() == typeof(APIs.Error))
+                Convert.ToInt32(requestBody["sample_doc_idx"]));
+            if (ret.GetType() == typeof(APIs.Error))
             {
-                Response.StatusCode = ((APIs.Error) error).error.errorCode;
+                Response.StatusCode = ((APIs.Error) ret).error.errorCode;
             }
 
-            return error;
+            return ret;
         }
 
         [Route(HttpVerbs.Put, "/patient/{patientId}/consent-form/{consentId}/mode")]
