@@ -39,18 +39,17 @@ namespace Alromex.Server.EmbedIO.Controller
       if (HttpContext.RequestedPath == "/")
         throw HttpException.NotFound();
 
-      var url = HttpContext.RequestedPath;
-      var urls = url.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-      if (urls[0] == "signin")
+      var paths = HttpContext.RequestedPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+      if (paths[0] == "signin")
         return;
 
-      var isDeviceCheck = urls[0] == "device";
+      var isDeviceCheck = paths[0] == "device";
 
       #endregion
 
-      var header1 = HttpContext.Request.Headers["Authorization"];
-      var header2 = HttpContext.Request.Headers["Token"];
-      var token = string.IsNullOrEmpty(header2) ? header1 : header2;
+      var authHeader = HttpContext.Request.Headers["Authorization"];
+      var tokenHeader = HttpContext.Request.Headers["Token"];
+      var token = string.IsNullOrEmpty(tokenHeader) ? authHeader : tokenHeader;
       if (string.IsNullOrEmpty(token))
       {
         throw HttpException.BadRequest("Token is Empty.");
@@ -239,7 +238,7 @@ namespace Alromex.Server.EmbedIO.Controller
         Response.StatusCode = ((Error)ret).error.errorCode;
       else if (ret.GetType() == typeof(CheckupAuthMe))
       {
-        if (((CheckupAuthMe)ret).StatusCode.In(2, 3))
+        if (((CheckupAuthMe)ret).StatusCode.In((int)DeviceStatus.Waiting, (int)DeviceStatus.RequestCompleted))
         {
           ViewUtil.GetFormMain()?.ShowAlert(Constants.Message.AskDeviceAuth, View.FormAlert.EnmType.Info);
         }
@@ -520,13 +519,13 @@ namespace Alromex.Server.EmbedIO.Controller
       if (Response.StatusCode != 200)
         return default;
 
-      if (!DateTime.TryParseExact(from, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var s) ||
-          !DateTime.TryParseExact(to, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var t))
+      if (!DateTime.TryParseExact(from, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var fromDate) ||
+          !DateTime.TryParseExact(to, "yyyy'-'MM'-'dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var toDate))
       {
         Response.StatusCode = 400;
         return HttpException.BadRequest();
       }
-      var ret = await _checkupWorkflow.GetCheckups(s, t);
+      var ret = await _checkupWorkflow.GetCheckups(fromDate, toDate);
       if (ret.GetType() == typeof(Error))
         Response.StatusCode = ((Error)ret).error.errorCode;
       return ret;
