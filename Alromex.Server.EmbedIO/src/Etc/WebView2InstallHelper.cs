@@ -43,13 +43,12 @@ public static class WebView2InstallHelper
         {
             isDownload = true;
         };
-        var path = Constants.Uri.WebView2Installer;
         await client.DownloadFileTaskAsync("https://go.microsoft.com/fwlink/p/?LinkId=2124703", Constants.Uri.WebView2Installer);
 
         if (isDownload)
         {
             // WebView2 Browser 설치
-            var process = Process.Start(path, " /silent /install");
+            var process = Process.Start(Constants.Uri.WebView2Installer, " /silent /install");
             process?.WaitForExit();
         }
     }
