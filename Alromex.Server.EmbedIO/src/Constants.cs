@@ -77,8 +77,8 @@ public static class Constants
         public static readonly string DeviceCreatedDate = "요청: {0:yyyy-MM-dd HH:mm:ss}";
         public static readonly string ApprovedDeviceCount = "사용중 : {0}개";
         public static readonly string WaitingDevicesCount = "승인대기 : {0}개";
-        public static readonly string SeverIp = "IP : {0}";
-        public static readonly string SeverPort = "Port : {0}";
+        public static readonly string ServerIp = "IP : {0}";
+        public static readonly string ServerPort = "Port : {0}";
         public static readonly string ServerStart = "서버 동작중";
         public static readonly string ServerStop = "서버 중지됨";
         public static readonly string AllIpMark = "*";

@@ -50,8 +50,8 @@ namespace Alromex.Tests
                 Assert.Equal(1, main.Starts);
                 Assert.True(main.IsServerRunning);
                 Assert.Equal(Constants.Label.ServerStart, Text(home, "lblServerState"));
-                Assert.Equal(string.Format(Constants.Label.SeverIp, Settings.Default.hostAddress), Text(home, "lblServerIp"));
-                Assert.Equal(string.Format(Constants.Label.SeverPort, Settings.Default.portNumber), Text(home, "lblServerPort"));
+                Assert.Equal(string.Format(Constants.Label.ServerIp, Settings.Default.hostAddress), Text(home, "lblServerIp"));
+                Assert.Equal(string.Format(Constants.Label.ServerPort, Settings.Default.portNumber), Text(home, "lblServerPort"));
                 Assert.False(Find<Button>(home, "btnStart").Enabled);
 
                 Click(home, "btnStop");

@@ -256,12 +256,12 @@ namespace Alromex.Server.EmbedIO.View
         {
             var hostAddress = Settings.Default.hostAddress;
             var isAllIp = string.IsNullOrWhiteSpace(hostAddress) || hostAddress is "*" or "+" or "0.0.0.0";
-            return string.Format(Constants.Label.SeverIp, isAllIp ? Constants.Label.AllIpMark : hostAddress);
+            return string.Format(Constants.Label.ServerIp, isAllIp ? Constants.Label.AllIpMark : hostAddress);
         }
 
         internal static string ServerPortText()
         {
-            return string.Format(Constants.Label.SeverPort, Settings.Default.portNumber);
+            return string.Format(Constants.Label.ServerPort, Settings.Default.portNumber);
         }
 
         /// <summary>
