@@ -131,16 +131,16 @@ namespace Alromex.Server.EmbedIO.Controller
         /// <summary>
         /// Checks the status code.
         /// </summary>
-        /// <param name="obj">The obj.</param>
+        /// <param name="result">The result.</param>
         /// <returns>System.Object.</returns>
-        private object CheckStatusCode(object obj)
+        private object CheckStatusCode(object result)
         {
-            if (obj == null) return null;
-            if (obj.GetType() == typeof(ConsentAPI.Response.Error))
+            if (result == null) return null;
+            if (result.GetType() == typeof(ConsentAPI.Response.Error))
             {
-                Response.StatusCode = (obj as ConsentAPI.Response.Error)!.errorCode;
+                Response.StatusCode = (result as ConsentAPI.Response.Error)!.errorCode;
             }
-            return obj;
+            return result;
         }
         #endregion
 
